@@ -1,0 +1,175 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Linq;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing.Drawing2D;
+
+namespace TALNOTIA.Core
+{
+    internal static class Utilities
+    {
+        public static bool IsValidUrl(string url)
+        {
+            return Uri.TryCreate(url, UriKind.Absolute, out Uri uriResult)
+                    && (uriResult.Scheme == Uri.UriSchemeHttp || uriResult.Scheme == Uri.UriSchemeHttps);
+        }
+
+        public static string CleanTitle(string originalTitle)
+        {
+            string result = originalTitle;
+            foreach (char invalidChar in Path.GetInvalidFileNameChars())
+            {
+                result = result.Replace(invalidChar.ToString(), "");
+            }
+
+            return result;
+        }
+
+        public static string GetDefaultResource(string fileNameWithExtension)
+        {
+            var assembly = Assembly.GetExecutingAssembly();
+            string folderName = string.Format("{0}.Resources", assembly.GetName().Name);
+            string resourcePath = assembly.GetManifestResourceNames()
+              .Where(r => r.StartsWith(folderName) && r.EndsWith(fileNameWithExtension))
+              .ToArray()[0];
+
+            using (Stream stream = assembly.GetManifestResourceStream(resourcePath))
+            {
+                using (StreamReader reader = new StreamReader(stream))
+                {
+                    return reader.ReadToEnd();
+                }
+            }
+        }
+
+        public static int CompareKeyVauePaires(KeyValuePair<int, string> x, KeyValuePair<int, string> y)
+        {
+            return x.Value.CompareTo(y.Value);
+        }
+
+        public static long GetBytesSize(string strSize)
+        {
+            long numarua = 0;
+            try
+            {
+
+                if (!string.IsNullOrEmpty(strSize))
+                {
+
+                    string source = strSize.Replace("~", "").ToUpper();
+                    if (source.Contains("MIB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("MIB", "")) * 1048576.0);
+                    }
+                    else if (source.Contains("MB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("MB", "")) * 1048576.0);
+                    }
+                    else if (source.Contains("KIB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("KIB", "")) * 1024.0);
+                    }
+                    else if (source.Contains("KB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("KB", "")) * 1024.0);
+                    }
+                    else if (source.Contains("GIB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("GIB", "")) * 1073741824.0);
+                    }
+                    else if (source.Contains("GB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("GB", "")) * 1073741824.0);
+                    }
+                    else if (source.Contains("TB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("TB", "")) * 1099511627776.0);
+                    }
+                    else if (source.Contains("TIB"))
+                    {
+                        numarua = (long)Math.Round(Double.Parse(source.Replace("TIB", "")) * 1099511627776.0);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return numarua;
+        }
+
+        public static int GetProgressNumericValue(string progValue)
+        {
+            int progress;
+            if (string.IsNullOrEmpty(progValue))
+            {
+                progress = int.MinValue;
+            }
+            else
+                progress = Int32.Parse(progValue.TrimEnd("%".ToCharArray()));
+
+            return progress;
+        }
+
+        public static Int64 GetSpeedNumericValue(string speedValue)
+        {
+            long progress;
+            if (string.IsNullOrEmpty(speedValue))
+            {
+                progress = long.MinValue;
+            }
+            else
+                progress = GetBytesSize(speedValue.TrimEnd("/s".ToCharArray()));
+
+            return progress;
+        }
+
+        public static string LNGID = "lngid";
+        public static string LT = "lt";
+        public static string ISN = "isn";
+        public static string AV = "av";
+        public static string FT = "ft";
+        public static string KT = "kt";
+        public static string VER = "ver";
+        public static string SHOWONBOARDING = "showonb";
+        public static string UC = "user_class";
+        public static string UID = "uid";
+        public static string SOURCE = "source";
+        public static string UPGRADETIER = "upgradetier";
+
+        public static List<KeyValuePair<string, string>> InitializeTemplateParamsList()
+        {
+            return new List<KeyValuePair<string, string>>
+                {
+                    new KeyValuePair<string, string>(LNGID, Program.Engine.AppSettings.Language.ToString()),
+                     new KeyValuePair<string, string>(LT, Program.Engine.AppSettings.GetLifeTime(true)),
+                      new KeyValuePair<string, string>(ISN, Program.Engine.AppSettings.ISN),
+                       new KeyValuePair<string, string>(AV, Application.ProductVersion),
+                        new KeyValuePair<string, string>(VER, Application.ProductVersion),
+                         new KeyValuePair<string, string>(KT, Program.Engine.AppSettings.KitType),
+                         new KeyValuePair<string, string>(SHOWONBOARDING, Program.Engine.AppSettings.ShowOnboarding.ToString()),
+                         new KeyValuePair<string, string>(UC, Program.Engine.AppSettings.UC.ToString()),
+                         new KeyValuePair<string, string>(UID, Program.Engine.AppSettings.UID.ToString()),
+                         new KeyValuePair<string, string>(SOURCE, Program.Engine.AppSettings.Source.ToString())
+                };
+        }
+        public static string AddTemplateParamsValues(string contentString, List<KeyValuePair<string, string>> templateParamsList)
+        {
+            string result = contentString;
+            foreach (var paramsPair in templateParamsList)
+            {
+                result = result.Replace("__" + paramsPair.Key.ToUpper() + "__", paramsPair.Value);
+            }
+            return result;
+        }
+        public static string GenerateUniqId()
+        {
+            var rand = new Random();
+            var buffer = new byte[10];
+            rand.NextBytes(buffer);
+            return BitConverter.ToString(buffer).Replace("-", "").ToLower().Substring(rand.Next(0, 6), 10);
+        }
+    }
+}
