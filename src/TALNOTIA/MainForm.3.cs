@@ -21,7 +21,6 @@ using System.Linq.Expressions;
 using System.Drawing.Design;
 namespace TALNOTIA
 {
-    [ComVisible(true)]
     public partial class MainForm : Form
     {
         #region methods

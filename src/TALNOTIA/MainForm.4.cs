@@ -10,7 +10,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Diagnostics.CodeAnalysis;
 using TALNOTIA.Core;
-using TALNOTIA.Core.Pipe;
+using static TALNOTIA.Core.Pipe;
 using TALNOTIA.Models;
 using TALNOTIA.UI;
 using TALNOTIA.UI.Controls;

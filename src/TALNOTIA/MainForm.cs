@@ -244,7 +244,7 @@ namespace TALNOTIA
 		    if (control.InvokeRequired)
 		    {
 			    var d = new SetTextCallback(SetText);
-			    Invoke(d, new object[] { text });
+			    Invoke(d, new object[] { control, text });
 		    }
 		    else
 		    {

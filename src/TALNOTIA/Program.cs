@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using TALNOTIA.Core;
-using TALNOTIA.Core.Pipe;
+using static TALNOTIA.Core.Pipe;
 using TALNOTIA.UI;
 using TALNOTIA.UI.Controls;
 using static TALNOTIA.Models.ActivityItem;

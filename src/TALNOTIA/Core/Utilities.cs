@@ -50,7 +50,7 @@ namespace TALNOTIA.Core
             return x.Value.CompareTo(y.Value);
         }
 
-        public static long GetBytesSize(string strSize)
+        public static long GetBytesSize(this string strSize)
         {
             long numarua = 0;
             try
@@ -100,7 +100,7 @@ namespace TALNOTIA.Core
             return numarua;
         }
 
-        public static int GetProgressNumericValue(string progValue)
+        public static int GetProgressNumericValue(this string progValue)
         {
             int progress;
             if (string.IsNullOrEmpty(progValue))
@@ -113,7 +113,7 @@ namespace TALNOTIA.Core
             return progress;
         }
 
-        public static Int64 GetSpeedNumericValue(string speedValue)
+        public static Int64 GetSpeedNumericValue(this string speedValue)
         {
             long progress;
             if (string.IsNullOrEmpty(speedValue))

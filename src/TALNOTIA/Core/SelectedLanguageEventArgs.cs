@@ -1,0 +1,9 @@
+using System;
+
+namespace TALNOTIA.Core
+{
+    public class SelectedLanguageEventArgs : EventArgs
+    {
+        public int IdLanguage { get; set; }
+    }
+}

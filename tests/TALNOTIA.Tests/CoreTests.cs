@@ -1,0 +1,79 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using TALNOTIA.Core;
+using TALNOTIA.Models;
+using TALNOTIA.UI.Controls;
+using Xunit;
+
+namespace TALNOTIA.Tests
+{
+    public class CoreTests
+    {
+        [Fact]
+        public void SavedItemsFileGivesItsDownloadAndConvertItems()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file,
+                ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/v.mp4\nDQT=4\nLST=TRUE\nAUT=true\nFNI=2>>>part2.mp4\nIDX=7\n" +
+                ActivityItem.CNVTTAG + "\nCFN=/tmp/in.avi\nCNT=5\nCQT=1\nDEL=TRUE\nCST=00:00:01\nCED=00:00:03\nVOL=150\n" +
+                ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/dropped\nXYZ=1\nPRG=5\n" +
+                ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/no-end-of-line");
+            var manager = new SavedItemInfoManager();
+
+            Assert.True(manager.Load(file));
+
+            Assert.Equal(3, manager.LstItems.Count);
+            SavedItemInfo download = manager.LstItems[0], convert = manager.LstItems[1];
+            Assert.True(download.IsDownload);
+            Assert.Equal("http://127.0.0.1/v.mp4", download.VideoUrl);
+            Assert.Equal(ActivityItem.DownloadQualityType.FullHD, download.DownloadQuality);
+            Assert.True(download.UsePlaylist);
+            Assert.False(download.AutoConvert);
+            Assert.Equal("part2.mp4", download.PartsFileNames[2]);
+            Assert.Equal(7, download.Id);
+            Assert.False(convert.IsDownload);
+            Assert.Equal("/tmp/in.avi", convert.Outputfile);
+            Assert.Equal(ActivityItem.ConvertType.WMV, convert.ConvertT);
+            Assert.Equal(ActivityItem.ConvertQualityType.Optimal, convert.ConvertQuality);
+            Assert.True(convert.DeleteOriginalFile);
+            Assert.Equal(TimeSpan.FromSeconds(3), convert.EndTime - convert.StartTime);
+            Assert.Equal(150, convert.Volume);
+            Assert.Null(manager.LstItems[2].VideoUrl);
+            Assert.True(new SavedItemInfoManager().Load(file + ".absent"));
+        }
+
+        [Fact]
+        public void GridSizesSpeedsAndProgressParse()
+        {
+            Assert.Equal(72438, "70.74KiB".GetBytesSize());
+            Assert.Equal(1572864, "~1.50MiB".GetBytesSize());
+            Assert.Equal(2147483648, "2GiB".GetBytesSize());
+            Assert.Equal(0, "garbage".GetBytesSize());
+            Assert.Equal(524288, "512.00KiB/s".GetSpeedNumericValue());
+            Assert.Equal(long.MinValue, "".GetSpeedNumericValue());
+            Assert.Equal(42, "42%".GetProgressNumericValue());
+        }
+
+        [Fact]
+        public void ProgressCellPaintsItsPercentAsABar()
+        {
+            using (var grid = new DataGridView { Width = 300, Height = 80, RowHeadersVisible = false, ColumnHeadersVisible = false, AllowUserToAddRows = false })
+            {
+                grid.Columns.Add(new DataGridViewProgressColumn { Width = 200 });
+                grid.Rows.Add();
+                grid.Rows[0].Cells[0].Value = 50;
+                grid.CreateControl();
+                using (var bitmap = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bitmap, new Rectangle(0, 0, grid.Width, grid.Height));
+                    Rectangle cell = grid.GetCellDisplayRectangle(0, 0, false);
+                    int y = cell.Y + cell.Height - 7;
+                    Assert.Equal(Color.LimeGreen.ToArgb(), bitmap.GetPixel(cell.X + 20, y).ToArgb());
+                    Assert.Equal(Color.Gainsboro.ToArgb(), bitmap.GetPixel(cell.X + 180, y).ToArgb());
+                }
+            }
+        }
+    }
+}
