@@ -38,7 +38,7 @@ namespace TALNOTIA.Tests
             Assert.Equal(ActivityItem.ConvertType.WMV, convert.ConvertT);
             Assert.Equal(ActivityItem.ConvertQualityType.Optimal, convert.ConvertQuality);
             Assert.True(convert.DeleteOriginalFile);
-            Assert.Equal(TimeSpan.FromSeconds(3), convert.EndTime - convert.StartTime);
+            Assert.Equal(TimeSpan.FromSeconds(2), convert.EndTime - convert.StartTime);
             Assert.Equal(150, convert.Volume);
             Assert.Null(manager.LstItems[2].VideoUrl);
             Assert.True(new SavedItemInfoManager().Load(file + ".absent"));
