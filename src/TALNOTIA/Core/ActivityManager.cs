@@ -261,7 +261,7 @@ namespace TALNOTIA.Core
             }
 
             string NewFilePath = Path.Combine(Path.GetDirectoryName(activityItem.Outputfile), activityItem.VideoName + "." + activityItem.Extension);
-            string OldFilePathWithoutExtension = Path.GetFileNameWithoutExtension(activityItem.Outputfile);
+            string OldFilePathWithoutExtension = Path.GetFileNameWithoutExtension(activityItem.Outputfile) + (activityItem.Outputfile.EndsWith(".tmp") ? ".tmp" : string.Empty);
             DirectoryInfo directoryInfo = new DirectoryInfo(Path.GetDirectoryName(activityItem.Outputfile));
 
             try

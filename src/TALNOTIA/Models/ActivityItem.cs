@@ -26,7 +26,8 @@ namespace TALNOTIA.Models
             Failed,
             Deleted,
             Converting,
-            Upgrade_Plan
+            Upgrade_Plan,
+            Waiting
         };
 
         public enum ActivityItemType
@@ -47,7 +48,17 @@ namespace TALNOTIA.Models
             v360pMediumFLV = 7,
             v360pMediumMP4 = 8,
             v240pLow = 9,
-            v144pVeryLow = 10
+            v144pVeryLow = 10,
+            UltraHD8 = 1,
+            UltraHD = 2,
+            Medium = 3,
+            FullHD = 4,
+            HD = 5,
+            Standard = 6,
+            Mediumflv = 7,
+            Mediummp4 = 8,
+            Low = 9,
+            VeryLow = 10
         };
 
         public enum ConvertQualityType
@@ -57,6 +68,15 @@ namespace TALNOTIA.Models
             Medium,
             Low,
             SameAsOriginal
+        };
+
+        public enum ItemQuality
+        {
+            High,
+            Optimal,
+            Medium,
+            Low,
+            Same
         };
 
         public enum ConvertType
@@ -69,8 +89,21 @@ namespace TALNOTIA.Models
             WindowsMediaVideo,
             XvidMPEG,
             MPEGAudioLayer,
-            ManualConversion
+            ManualConversion,
+            iPad = 0,
+            iPod,
+            iPhone,
+            PSP,
+            Cell,
+            WMV,
+            XVID,
+            MPEG,
+            Manual
         };
+
+        // Opening lines of a download and a convert item in savedItems.ysi (SavedItemInfoManager).
+        public const string DWNLDTAG = "[DOWNLOAD]";
+        public const string CNVTTAG = "[CONVERT]";
 
         public int Id { get; set; }
         public string VideoName { get; set; }
@@ -188,7 +221,7 @@ namespace TALNOTIA.Models
             bool extractorCounted = false;
 
             this.cancellationToken = new CancellationTokenSource();
-            if (System.IO.File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader\\yt-dlp.exe")))
+            if (System.IO.File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader\\yt-dlp.exe")) || Utils.GetFullPath(Constants.YTDLPath) != null)
             {
                 Status = ActivityItemStatus.Queued;
                 Type = ActivityItemType.Download;

@@ -18,14 +18,14 @@ namespace TALNOTIA.Models
     {
         protected ProcessRunner runner;
 
-        public static string FfmpegPath { get; set; } = "ffmpeg.exe";
+        public static string FfmpegPath { get; set; } = Utils.GetFullPath("ffmpeg.exe") ?? "ffmpeg.exe";
         private static Regex rgxDuration = new Regex(@"Duration: (.*?),.*$", RegexOptions.Compiled);
         private static Regex rgxFps = new Regex(@"^\s+Stream #\d:\d(.*)\s+Video:(.*), ([+-]?([0-9]+\.?[0-9]*|\.[0-9]+)) fps,(.*)$", RegexOptions.Compiled);
         private static Regex rgxConverted = new Regex(@"^(.*) time=([0-9.:]{11}) (.*) speed=([0-9]+\.?[0-9]+)(.*)$", RegexOptions.Compiled);
         private static Regex rgxVideoInfo = new Regex(@"^(.*): Video: (.*)(\s+)Metadata:(.*)$", RegexOptions.Compiled);
         private static Regex rgxAudioInfo = new Regex(@"^(.*): Audio: (.*)(\s+)Metadata:(.*)$", RegexOptions.Compiled);
-        private static Regex rgxVideoSize = new Regex(@"^(.*), (\d+)[x](\d+), (.*)$", RegexOptions.Compiled);
-        private static Regex rgxAudioBitrate = new Regex(@"^(.*), (\d+) kb/s, (.*)$", RegexOptions.Compiled);
+        private static Regex rgxVideoSize = new Regex(@"^(.*), (\d+)[x](\d+)[, ](.*)$", RegexOptions.Compiled);
+        private static Regex rgxAudioBitrate = new Regex(@"^(.*), (\d+) kb/s(.*)$", RegexOptions.Compiled);
         private static Regex rgxInfoDuration = new Regex(@"^(.*) DURATION(\s+): ([0-9.:]*) (.*)$", RegexOptions.Compiled);
         private static Regex rgxInfoDurationValue = new Regex(@"([0-9]{2}:[0-9]{2}:[0-9]{2})(\.[0-9]+)?", RegexOptions.Compiled);
 
@@ -195,7 +195,7 @@ namespace TALNOTIA.Models
                 {
                     try
                     {
-                        if (this.ConvertT != ConvertType.ManualConversion)
+                        if (File.Exists(outputFile))
                         {
                             string tmpFileFullPath = Path.Combine(base.FilePath, Path.GetFileNameWithoutExtension(base.VideoName) + ConvertExtension);
 
@@ -833,7 +833,7 @@ namespace TALNOTIA.Models
                     output = ".mp3";
                     break;
                 case ActivityItem.ConvertType.ManualConversion:
-                    output = ManualCommand.Substring(ManualCommand.IndexOf("%2") + 3);
+                    output = "." + ManualCommand.Substring(ManualCommand.IndexOf("%2") + 3);
                     break;
                 default:
                     output = ".avi";
