@@ -765,6 +765,7 @@ namespace TALNOTIA
 			Task.Run(() =>
 			{
 				Program.Engine.ClientServerCommunication = new ClientServerCommunication();
+				Program.Engine.ClientServerCommunication.ServerComunicationFinished += Engine_ServerComunicationFinished;
 				if (String.IsNullOrEmpty(Program.Engine.AppSettings.SerialNumber))
 				{
 					Program.Engine.ClientServerCommunication.CallApiFree();

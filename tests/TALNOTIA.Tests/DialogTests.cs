@@ -96,6 +96,8 @@ namespace TALNOTIA.Tests
         [Fact]
         public void FailedActivationShowsWrongLicenseWithoutItsLink()
         {
+            // As get_client_mapping leaves them at the start; then no server answers.
+            Program.Engine.AppSettings.UC = Program.Engine.AppSettings.UID = Program.Engine.AppSettings.Source = "";
             Environment.SetEnvironmentVariable("TALNOTIA_SERVER_URL", "http://127.0.0.1:9/api/rcsvc.php?v=2");
             string shown = null;
             bool link = true;

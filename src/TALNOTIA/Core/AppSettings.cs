@@ -31,7 +31,7 @@ namespace TALNOTIA.Core
 
             }
 			set {
-				CID = value;
+				// the CID is computed from the network adapters on every read; nothing is stored
 			}
 		}
 
@@ -1108,7 +1108,7 @@ namespace TALNOTIA.Core
 			get {
 				try {
 					if (featuresLimits == null) {
-						featuresLimits = Newtonsoft.Json.JsonConvert.DeserializeObject<List<KeyValuePair<string, string>>>(Convert.ToBase64String(GetAppRegistryKeyBytes("ftrslim")));
+						featuresLimits = Newtonsoft.Json.JsonConvert.DeserializeObject<List<KeyValuePair<string, string>>>(System.Text.Encoding.UTF8.GetString(GetAppRegistryKeyBytes("ftrslim")));
 					}
 				} catch (Exception) {
 					// free user as default

@@ -305,7 +305,7 @@ namespace TALNOTIA.Core
            
             ServicePointManager.Expect100Continue = true;
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create("https://www.service-host.example/api/rcsvc.php?v=2");
+            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(Environment.GetEnvironmentVariable("TALNOTIA_SERVER_URL") ?? "https://www.service-host.example/api/rcsvc.php?v=2");
 
             Byte[] bytes = Encoding.ASCII.GetBytes(ApiRequest.InnerXml);
 
@@ -329,6 +329,7 @@ namespace TALNOTIA.Core
                     ApiResponse.LoadXml(responseString);
                     
                 }
+                webResponse.Close();
             }
             catch (Exception ex)
             {
