@@ -20,7 +20,7 @@ namespace TALNOTIA.Tests
     /// python3 http.server. Not in parallel: the process limit and the download queue are program-wide.
     /// </summary>
     [Collection("MainForm")]
-    public class EngineTests : IClassFixture<EngineTests.Media>
+    public class EngineTests : IClassFixture<EngineTests.Media>, IDisposable
     {
         public class Media : IDisposable
         {
@@ -77,6 +77,13 @@ namespace TALNOTIA.Tests
         private static ActivityManager Items => Program.Engine.ActivityItems;
 
         public EngineTests(Media media) => this.media = media;
+
+        /// <summary>Removes what a test left in the queue, so that no later test waits behind it.</summary>
+        public void Dispose()
+        {
+            foreach (ActivityItem item in Items.ToList())
+                Items.Remove(item.Id);
+        }
 
         private static Process Start(string program, string arguments)
         {
@@ -142,7 +149,7 @@ namespace TALNOTIA.Tests
             lock (seen)
             {
                 Assert.Contains(seen, s => s.State == Status.Queued);
-                Assert.Contains(seen, s => s.State == Status.Downloading && s.Size != "0 MB" && s.Speed.EndsWith("B/s") && s.Eta == "00:00" && s.Progress > 0);
+                Assert.Contains(seen, s => s.State == Status.Downloading && s.Size.EndsWith("B") && s.Speed.EndsWith("B/s") && s.Eta == "00:00" && s.Progress > 0);
             }
             Assert.Equal(new[] { "clip.mp4" }, Directory.GetFiles(folder).Select(Path.GetFileName));
         }

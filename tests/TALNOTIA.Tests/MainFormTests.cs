@@ -190,7 +190,7 @@ namespace TALNOTIA.Tests
         public void SettingsTabShowsTheFreeLicenceBoxAndSwitchesEveryText()
         {
             C<Button>("SettingsButton").PerformClick();
-            Assert.StartsWith("Version " + Application.ProductVersion, C<Label>("labelVersion").Text);
+            Assert.StartsWith("Version " + typeof(MainForm).Assembly.GetName().Version, C<Label>("labelVersion").Text);
             Assert.True(C<Button>("buttonSettingsActivate").Visible);
             Assert.False(C<Button>("buttonTransferLicense").Visible || C<TextBox>("textBoxLicense").Visible);
             Assert.Equal(0F, C<TableLayoutPanel>("tableLayoutPanel20").RowStyles[2].Height);
