@@ -7,6 +7,9 @@ using TALNOTIA.Models;
 using TALNOTIA.UI.Controls;
 using Xunit;
 
+// One WinForms program in one process: no two tests drive its windows at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TALNOTIA.Tests
 {
     public class CoreTests
