@@ -210,7 +210,7 @@ namespace TALNOTIA.Tests
                 text = C<Label>(f, "labelVersion").Text;
                 C<Button>(f, "buttonOK").PerformClick();
             }));
-            Assert.Contains(Application.ProductVersion, text);
+            Assert.Contains(typeof(AboutForm).Assembly.GetName().Version.ToString(), text);
         }
 
         [Fact]
