@@ -81,6 +81,8 @@ namespace TALNOTIA.Core
             {
                 await processExit.Task;
                 await processError.Task;
+                // Mono can raise Exited again after the process was disposed, or after a cancel ended it.
+                if (tcs.Task.IsCompleted) return;
                 tcs.TrySetResult(process.ExitCode);
                 process.Dispose();
             };
@@ -159,6 +161,8 @@ namespace TALNOTIA.Core
             {
                 await processExit.Task;
                 await processError.Task;
+                // Mono can raise Exited again after the process was disposed, or after a cancel ended it.
+                if (tcs.Task.IsCompleted) return;
                 tcs.TrySetResult(process.ExitCode);
                 process.Dispose();
             };
