@@ -12,6 +12,7 @@ using Xunit;
 
 namespace TALNOTIA.Tests
 {
+    [Collection("MainForm")]
     public class CoreTests
     {
         [Fact]
@@ -62,6 +63,8 @@ namespace TALNOTIA.Tests
         [Fact]
         public void ProgressCellPaintsItsPercentAsABar()
         {
+            // Mono posts every WinForms context's callbacks to the thread that made the first: make none here.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             using (var grid = new DataGridView { Width = 300, Height = 80, RowHeadersVisible = false, ColumnHeadersVisible = false, AllowUserToAddRows = false })
             {
                 grid.Columns.Add(new DataGridViewProgressColumn { Width = 200 });
@@ -77,6 +80,7 @@ namespace TALNOTIA.Tests
                     Assert.Equal(Color.Gainsboro.ToArgb(), bitmap.GetPixel(cell.X + 180, y).ToArgb());
                 }
             }
+            WindowsFormsSynchronizationContext.AutoInstall = true;
         }
     }
 }

@@ -14,13 +14,18 @@ using Xunit;
 namespace TALNOTIA.Tests
 {
     [Collection("MainForm")]
-    public class DialogTests
+    public class DialogTests : IDisposable
     {
         public DialogTests()
         {
             if (Program.Engine == null)
                 Program.Engine = new Engine();
+            // Downloads report back to this thread, as to the program's one UI thread.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ServerTests.UiContext());
         }
+
+        public void Dispose() => WindowsFormsSynchronizationContext.AutoInstall = true;
 
         // Shows f modally and runs act once it is on screen; a failure closes it and is rethrown.
         static DialogResult Drive(Form f, Action act)

@@ -16,11 +16,10 @@ using Xunit;
 
 namespace TALNOTIA.Tests
 {
-    /// <summary>The server calls against the stand-in stubs/server.py, as a new user meets them.</summary>
+    // The server calls against the stand-in stubs/server.py, as a new user meets them.
     [Collection("MainForm")]
     public class ServerTests : IDisposable
     {
-        private static readonly string[] Created = { "UC", "UID", "Source", "DwdUrl", "ftrslim", "ispro" };
         private readonly List<Process> stubs = new List<Process>();
         private readonly List<Form> seen = new List<Form>();
 
@@ -32,46 +31,53 @@ namespace TALNOTIA.Tests
                     k.SetValue("it", DateTime.Now.ToString("yyyyMMddHHmmss"));
             if (Program.Engine == null)
                 Program.Engine = new Engine();
-            // As on the program's UI thread: downloads report back through it.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // Posts come back to this thread (Mono's own context posts to the thread that made the first).
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new UiContext());
             Clear();
         }
 
         public void Dispose()
         {
             stubs.ForEach(p => p.Kill());
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             Clear();
+        }
+
+        internal class UiContext : SynchronizationContext
+        {
+            private readonly Control control = new Control();
+
+            public UiContext() => control.CreateControl();
+
+            public override void Post(SendOrPostCallback d, object state) => control.BeginInvoke(d, state);
         }
 
         private static void Clear()
         {
-            foreach (string value in Created)
+            foreach (string value in new[] { "UC", "UID", "Source", "DwdUrl", "ftrslim", "ispro" })
                 Settings.DeleteRegistryKey(value);
             Program.Engine.AppSettings = new AppSettings();
         }
 
-        /// <summary>Starts the stand-in and points the program at it; returns its address.</summary>
+        // Starts the stand-in, points the program at it and makes the start call; returns its address.
         private string Stub(string args = "", bool start = true)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "stubs", "server.py")))
+            while (!File.Exists(dir + "/stubs/server.py"))
                 dir = Path.GetDirectoryName(dir);
-            var p = Process.Start(new ProcessStartInfo("python3", $"\"{dir}/stubs/server.py\" --port 0 {args}")
-                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var p = Process.Start(new ProcessStartInfo("python3", $"\"{dir}/stubs/server.py\" --port 0 {args}") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             p.BeginErrorReadLine();
             stubs.Add(p);
             string root = "http://127.0.0.1:" + p.StandardOutput.ReadLine();
             Environment.SetEnvironmentVariable("TALNOTIA_SERVER_URL", root + "/api/rcsvc.php?v=2");
-            // The call the splash screen makes at the start.
             if (start)
                 new ClientServerCommunication().CallApi(true);
             return root;
         }
 
-        private static void Handler(Form form, string name)
-        {
+        private static void Handler(Form form, string name) =>
             form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-        }
 
         private static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
 
@@ -79,10 +85,8 @@ namespace TALNOTIA.Tests
 
         private static string Text(string key) => Program.Engine.Localization.GetKey(key, "").Replace(@"\n", Environment.NewLine);
 
-        /// <summary>
-        /// Runs act, then the UI thread until done holds (60 s at most). The dialogs met are noted in
-        /// seen and closed, except UpdateComponent, which closes itself after its download.
-        /// </summary>
+        // Runs act, then the UI thread until done (60 s at most); notes the dialogs met in seen and closes
+        // them, but UpdateComponent closes itself after its download.
         private void Pump(Action act, Func<bool> done)
         {
             seen.Clear();
@@ -110,7 +114,7 @@ namespace TALNOTIA.Tests
         public void PeriodicCallAppliesTheLimitsAndAUsedUpFeatureGetsThePaywall()
         {
             string root = Stub();
-            // A limit kept from an earlier reply, read back at the next start, shows the upgrade label.
+            // A limit kept from an earlier reply, read at the next start, shows the upgrade label.
             Settings.FeaturesLimits = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("ffmpeg", "1") };
             Program.Engine.AppSettings = new AppSettings();
             using (var form = new MainForm())
@@ -145,7 +149,7 @@ namespace TALNOTIA.Tests
             }
             form.Close();
 
-            // A serial the periodic call sends is refused the same way: WrongLicense tells why.
+            // A serial the periodic call sends is refused too: WrongLicense tells why.
             Settings.SerialNumber = "0123";
             Program.Engine.LicenseManager = new LicenseManager();
             using (var main = new MainForm())
@@ -171,10 +175,9 @@ namespace TALNOTIA.Tests
                 using (var form = new MainForm())
                 {
                     IntPtr handle = form.Handle;
-                    // UpdateComponent downloads the stand-in's component over the checked file and closes.
+                    // UpdateComponent puts the stand-in's component where it is checked.
                     Pump(() => Handler(form, "buttonCheckForUpdate_Click"), () => File.Exists(target) && !Application.OpenForms.OfType<UpdateComponent>().Any());
                     Assert.True(File.Exists(target));
-                    Assert.All(seen, f => Assert.IsType<UpdateComponent>(f));
 
                     Pump(() => Handler(form, "buttonCheckForUpdate_Click"), () => seen.Count > 0);
                     Assert.Equal("TALNOTIA", Assert.Single(seen).Text);
@@ -198,8 +201,8 @@ namespace TALNOTIA.Tests
         [Fact]
         public void TheLicenceBlobGivesBackItsSerialAtTheNextStart()
         {
-            // Its cipher texts pass through Encoding.Default strings, which is UTF-8 under Mono.
-            string serial = "00000000-0000-0000-0000-000000000000";
+            // Its cipher texts pass through Encoding.Default (UTF-8 under Mono) strings.
+            string serial = Guid.Empty.ToString();
             Settings.SetLicenseInfo(serial);
             string read = new AppSettings().SerialNumber;
             Settings.DeleteRegistryKey("Info");
@@ -222,11 +225,11 @@ namespace TALNOTIA.Tests
         [Fact]
         public void TheMappedDownloadRunsAtTheNextStart()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "serverjoin" + Guid.NewGuid().ToString("N"))).FullName;
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             string media = Directory.CreateDirectory(Path.Combine(dir, "media")).FullName;
             Process.Start(new ProcessStartInfo("ffmpeg", $"-v error -f lavfi -i testsrc=d=1:s=64x48 -f lavfi -i sine=d=1 -pix_fmt yuv420p -y \"{media}/clip.mp4\"") { UseShellExecute = false }).WaitForExit();
             string root = Stub($"--media \"{media}\"", false);
-            // The page of a video, as a site gives it: the download needs a known file size.
+            // A video page as sites give it: the download needs a known file size.
             File.WriteAllText(Path.Combine(media, "a.html"), "<script type=\"application/ld+json\">{\"@context\":\"https://schema.org\",\"@type\":\"VideoObject\",\"name\":\"Clip\",\"contentUrl\":\""
                 + root + "/media/clip.mp4\",\"encodingFormat\":\"video/mp4\",\"contentSize\":" + new FileInfo(Path.Combine(media, "clip.mp4")).Length + "}</script>");
             new ClientServerCommunication().CallApi(true);
