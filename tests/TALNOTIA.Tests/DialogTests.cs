@@ -20,9 +20,8 @@ namespace TALNOTIA.Tests
         {
             if (Program.Engine == null)
                 Program.Engine = new Engine();
-            // Downloads report back to this thread, as to the program's one UI thread.
+            // No WinForms context: Mono's would post to the thread that made the first one.
             WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(new ServerTests.UiContext());
         }
 
         public void Dispose() => WindowsFormsSynchronizationContext.AutoInstall = true;

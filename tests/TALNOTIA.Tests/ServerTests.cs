@@ -31,9 +31,7 @@ namespace TALNOTIA.Tests
                     k.SetValue("it", DateTime.Now.ToString("yyyyMMddHHmmss"));
             if (Program.Engine == null)
                 Program.Engine = new Engine();
-            // Posts come back to this thread (Mono's own context posts to the thread that made the first).
             WindowsFormsSynchronizationContext.AutoInstall = false;
-            SynchronizationContext.SetSynchronizationContext(new UiContext());
             Clear();
         }
 
@@ -63,6 +61,9 @@ namespace TALNOTIA.Tests
         // Starts the stand-in, points the program at it and makes the start call; returns its address.
         private string Stub(string args = "", bool start = true)
         {
+            // Posts come back to this thread (Mono's own context posts to the thread that made the first).
+            // Set in the test itself: xunit restores its own context after it, and never waits on this one.
+            SynchronizationContext.SetSynchronizationContext(new UiContext());
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(dir + "/stubs/server.py"))
                 dir = Path.GetDirectoryName(dir);
