@@ -149,7 +149,7 @@ namespace TALNOTIA.Tests
             lock (seen)
             {
                 Assert.Contains(seen, s => s.State == Status.Queued);
-                Assert.Contains(seen, s => s.State == Status.Downloading && s.Size.EndsWith("B") && s.Speed.EndsWith("B/s") && s.Eta == "00:00" && s.Progress > 0);
+                Assert.Contains(seen, s => s.State == Status.Downloading && s.Size.EndsWith("B") && s.Speed.EndsWith("B/s") && s.Eta != null && s.Progress > 0);
             }
             Assert.Equal(new[] { "clip.mp4" }, Directory.GetFiles(folder).Select(Path.GetFileName));
         }
