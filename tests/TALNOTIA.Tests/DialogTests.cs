@@ -29,7 +29,7 @@ namespace TALNOTIA.Tests
         // Shows f modally and runs act once it is on screen; a failure closes it and is rethrown.
         static DialogResult Drive(Form f, Action act)
         {
-            UiThread();
+            ServerTests.UiContext.Install();
             Exception ex = null;
             f.Shown += (s, e) => f.BeginInvoke(new Action(() =>
             {
@@ -41,9 +41,6 @@ namespace TALNOTIA.Tests
                 throw ex;
             return r;
         }
-
-        // As in the program, WebClient's events come back in order on the thread that shows the dialog.
-        static void UiThread() => SynchronizationContext.SetSynchronizationContext(new ServerTests.UiContext());
 
         static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
 
@@ -156,7 +153,7 @@ namespace TALNOTIA.Tests
         {
             string target = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader\\yt-dlp.exe");
             byte[] old = File.Exists(target) ? File.ReadAllBytes(target) : null;
-            UiThread();
+            ServerTests.UiContext.Install();
             try
             {
                 Assert.Equal(DialogResult.OK, new UpdateComponent { url = FileUrl("first") }.ShowDialog());

@@ -49,6 +49,13 @@ namespace TALNOTIA.Tests
             public UiContext() => control.CreateControl();
 
             public override void Post(SendOrPostCallback d, object state) => control.BeginInvoke(d, state);
+
+            /// <summary>
+            /// Posts come back, in order, to this thread (Mono's own context posts to the thread that made
+            /// the first). Called in the test itself: xunit restores its own context after it, and never
+            /// waits on this one.
+            /// </summary>
+            public static void Install() => SetSynchronizationContext(new UiContext());
         }
 
         private static void Clear()
@@ -61,9 +68,7 @@ namespace TALNOTIA.Tests
         // Starts the stand-in, points the program at it and makes the start call; returns its address.
         private string Stub(string args = "", bool start = true)
         {
-            // Posts come back to this thread (Mono's own context posts to the thread that made the first).
-            // Set in the test itself: xunit restores its own context after it, and never waits on this one.
-            SynchronizationContext.SetSynchronizationContext(new UiContext());
+            UiContext.Install();
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(dir + "/stubs/server.py"))
                 dir = Path.GetDirectoryName(dir);
