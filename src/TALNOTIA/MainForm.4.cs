@@ -19,7 +19,12 @@ namespace TALNOTIA {
     public partial class MainForm : Form {
 
 		private void LinkLabelAbout_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-            Process.Start(e.Link.LinkData.ToString());
+            try {
+                Process.Start(e.Link.LinkData.ToString());
+            }
+            catch (Exception) {
+                // ignored
+            }
         }
 
         private void Help_ChangeLanguage(object sender, EventArgs e) {
@@ -29,7 +34,12 @@ namespace TALNOTIA {
         }
 
 		private void ButtonShare_Click(object sender, EventArgs e) {
-            Process.Start("https://www.facebook.com/sharer/sharer.php?u=https://www.videoapp.example/");
+            try {
+                Process.Start("https://www.facebook.com/sharer/sharer.php?u=https://www.videoapp.example/");
+            }
+            catch (Exception) {
+                // ignored
+            }
         }
 
         private void ButtonSearch_Click(object sender, EventArgs e) {
@@ -61,7 +71,12 @@ namespace TALNOTIA {
         }
 
 		private void LinkLabelSearch_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-            Process.Start(linkLabelDownloadFolder.Text);
+            try {
+                Process.Start(linkLabelDownloadFolder.Text);
+            }
+            catch (Exception) {
+                // ignored
+            }
         }
 
         private void ButtonPasteUrl_Click(object sender, EventArgs e) {
@@ -70,7 +85,7 @@ namespace TALNOTIA {
                 if (ClipboardText != null && Utilities.IsValidUrl(ClipboardText)) {
                     var oldText = richTextBoxURL.Text;
 
-                    if (e == null && lastClipboard != ClipboardText) {
+                    if (e != null || lastClipboard != ClipboardText) {
                         SetCleanUrls(ClipboardText);
 
                         var newCleanText = string.Empty;
@@ -320,7 +335,12 @@ namespace TALNOTIA {
         }
 
         private void buttonBasic_Click(object sender, EventArgs e) {
-            Process.Start(Program.Engine.AppSettings.GetPaywallURL("12"));
+            try {
+                Process.Start(Program.Engine.AppSettings.GetPaywallURL("12"));
+            }
+            catch (Exception) {
+                // ignored
+            }
         }
 
         private void button1_Click(object sender, EventArgs e) {
@@ -331,11 +351,21 @@ namespace TALNOTIA {
         }
 
         private void linkLabelConvertBasic_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-            Process.Start(Program.Engine.AppSettings.GetPaywallURL("12"));
+            try {
+                Process.Start(Program.Engine.AppSettings.GetPaywallURL("12"));
+            }
+            catch (Exception) {
+                // ignored
+            }
         }
 
         private void buttonOpen_Click(object sender, EventArgs e) {
-            Process.Start(linkLabelDownloadFolder.Text);
+            try {
+                Process.Start(linkLabelDownloadFolder.Text);
+            }
+            catch (Exception) {
+                // ignored
+            }
         }
 
         private void buttonConvert_Click(object sender, EventArgs e) {

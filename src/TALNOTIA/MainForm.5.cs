@@ -38,13 +38,19 @@ namespace TALNOTIA
 		{
 			if (this.listBoxPlay.IndexFromPoint(e.Location) != ListBox.NoMatches)
 			{
-				if (isCombo)
+				try
 				{
-					Process.Start(comboBoxPlay.SelectedItem.ToString() + "\\" + this.listBoxPlay.SelectedItem.ToString());
+					if (isCombo)
+					{
+						Process.Start(comboBoxPlay.SelectedItem.ToString() + "\\" + this.listBoxPlay.SelectedItem.ToString());
+					}
+					else
+					{
+						Process.Start(this.textBoxChooseDirectoryPlay.Text.ToString() + "\\" + this.listBoxPlay.SelectedItem.ToString());
+					}
 				}
-				else
+				catch (Exception)
 				{
-					Process.Start(this.textBoxChooseDirectoryPlay.Text.ToString() + "\\" + this.listBoxPlay.SelectedItem.ToString());
 				}
 			}
 		}
@@ -451,7 +457,13 @@ namespace TALNOTIA
 
 		private void button4_Click(object sender, EventArgs e)
 		{
-			Process.Start("https://www.facebook.com/examplepage/");
+			try
+			{
+				Process.Start("https://www.facebook.com/examplepage/");
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		private void comboBoxLanguages_SelectedIndexChanged(object sender, EventArgs e)

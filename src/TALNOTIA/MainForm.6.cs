@@ -401,6 +401,11 @@ namespace TALNOTIA
                 this.Show();
                 this.WindowState = FormWindowState.Normal;
             }
+
+            if (Constants.AppStartArgument == Constants.ArgumentMinimized)
+            {
+                this.WindowState = FormWindowState.Minimized;
+            }
         }
 
         /// <summary>

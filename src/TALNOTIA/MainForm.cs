@@ -301,6 +301,7 @@ namespace TALNOTIA
 		        VideoUrl = this.richTextBoxURL.Text,
 		        FilePath = this.linkLabelDownloadFolder.Text,
 		        IsPlaylist = true,
+		        OneVideo = true,
 		        DownloadQuality = (ActivityItem.DownloadQualityType)this.comboBoxDownloadQuality.SelectedIndex
 	        };
 			this.ActivityTabButton.PerformClick();

@@ -538,7 +538,13 @@ namespace TALNOTIA.Models
 
         public virtual void Open()
         {
-            System.Diagnostics.Process.Start(FilePath);
+            try
+            {
+                System.Diagnostics.Process.Start(FilePath);
+            }
+            catch (Exception)
+            {
+            }
         }
 
         protected virtual OptionSet GetDownloadOptions(ActivityItem activityItem)

@@ -207,6 +207,8 @@ namespace TALNOTIA.Models
                             }
 
                             File.Move(outputFile, tmpFileFullPath);
+                            Outputfile = tmpFileFullPath;
+                            Extension = ConvertExtension.TrimStart('.');
                             if (this.DeleteOriginalFile)
                                 File.Delete(this.VideoUrl);
                         }
@@ -977,7 +979,13 @@ namespace TALNOTIA.Models
 
         public override void Open()
         {
-            Process.Start(this.FilePath);
+            try
+            {
+                Process.Start(this.FilePath);
+            }
+            catch (Exception)
+            {
+            }
         }
     }
 }
