@@ -402,9 +402,10 @@ namespace TALNOTIA
                 this.WindowState = FormWindowState.Normal;
             }
 
+            // Minimized once shown: under Mono a window that is not mapped yet stays normal.
             if (Constants.AppStartArgument == Constants.ArgumentMinimized)
             {
-                this.WindowState = FormWindowState.Minimized;
+                this.BeginInvoke(new Action(() => this.WindowState = FormWindowState.Minimized));
             }
         }
 
