@@ -30,14 +30,12 @@ namespace TALNOTIA.Tests
 
             Assert.Equal(3, manager.LstItems.Count);
             SavedItemInfo download = manager.LstItems[0], convert = manager.LstItems[1];
-            Assert.True(download.IsDownload);
             Assert.Equal("http://127.0.0.1/v.mp4", download.VideoUrl);
             Assert.Equal(ActivityItem.DownloadQualityType.FullHD, download.DownloadQuality);
             Assert.True(download.UsePlaylist);
             Assert.False(download.AutoConvert);
             Assert.Equal("part2.mp4", download.PartsFileNames[2]);
             Assert.Equal(7, download.Id);
-            Assert.False(convert.IsDownload);
             Assert.Equal("/tmp/in.avi", convert.Outputfile);
             Assert.Equal(ActivityItem.ConvertType.WMV, convert.ConvertT);
             Assert.Equal(ActivityItem.ConvertQualityType.Optimal, convert.ConvertQuality);

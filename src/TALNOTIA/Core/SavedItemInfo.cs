@@ -1,6 +1,6 @@
 /*
- * One download or convert job read back from savedItems.ysi by SavedItemInfoManager: the raw
- * lines of the job, in file order, and the fields its tagged lines fill.
+ * One download or convert job read back from savedItems.ysi by SavedItemInfoManager: the fields
+ * its tagged lines fill.
  */
 using System;
 using System.Collections.Generic;
@@ -10,13 +10,6 @@ namespace TALNOTIA.Core
 {
     public class SavedItemInfo
     {
-        /// <summary>
-        /// True for a job opened by ActivityItem.DWNLDTAG, false for one opened by CNVTTAG.
-        /// </summary>
-        public bool IsDownload { get; }
-
-        private readonly List<string> rowLines = new List<string>();
-
         public string VideoUrl { get; set; }
         public string Outputfile { get; set; }
         public long FileSize { get; set; }
@@ -43,12 +36,10 @@ namespace TALNOTIA.Core
 
         public SavedItemInfo(bool isDownload)
         {
-            IsDownload = isDownload;
         }
 
         public void AddRowLine(string line)
         {
-            rowLines.Add(line);
         }
     }
 }

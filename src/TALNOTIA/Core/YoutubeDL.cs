@@ -91,7 +91,7 @@ namespace TALNOTIA.Core
             Match match = rgxProgress.Match(line);
             if (match.Success)
             {
-                return new DownloadProgress(0, DownloadState.Downloading, float.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture) / 100)
+                return new DownloadProgress(0, 0, float.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture) / 100)
                 {
                     Size = match.Groups[2].Value,
                     Speed = match.Groups[3].Success ? match.Groups[3].Value : null,
@@ -99,9 +99,9 @@ namespace TALNOTIA.Core
                 };
             }
             if (line.StartsWith("[download] Destination:"))
-                return new DownloadProgress(0, DownloadState.Downloading) { NewDownloadPart = true };
+                return new DownloadProgress(0, 0) { NewDownloadPart = true };
             if (!line.StartsWith("["))
-                return new DownloadProgress(0, DownloadState.Success) { OutputFile = line };
+                return new DownloadProgress(0, 0) { OutputFile = line };
             return null;
         }
 
@@ -139,8 +139,6 @@ namespace TALNOTIA.Core
     public enum DownloadState
     {
         PreProcessing,
-        Downloading,
-        Success,
         Error
     }
 
@@ -149,13 +147,10 @@ namespace TALNOTIA.Core
     /// </summary>
     public class DownloadProgress
     {
-        public int ProcessId { get; }
-        public DownloadState State { get; }
         /// <summary>
         /// The downloaded part of the current file, 0 to 1.
         /// </summary>
         public float Progress { get; }
-        public int Index { get; }
         /// <summary>
         /// The line as the process wrote it (ffmpeg's lines).
         /// </summary>
@@ -177,10 +172,7 @@ namespace TALNOTIA.Core
 
         public DownloadProgress(int processId, DownloadState state, float progress = 0, int index = 1, string data = null)
         {
-            ProcessId = processId;
-            State = state;
             Progress = progress;
-            Index = index;
             Data = data;
         }
     }

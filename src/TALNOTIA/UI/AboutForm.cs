@@ -48,7 +48,7 @@ namespace TALNOTIA.UI
             this.buttonOK.Location = new Point(280, 80);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new Size(85, 26);
-            this.buttonOK.Text = "OK";
+            this.buttonOK.Text = Program.Engine.Localization.GetKey("dlg.btn.ok");
             // 
             // AboutForm
             // 

@@ -51,7 +51,7 @@ namespace TALNOTIA.UI
             this.labelCommand.Location = new Point(15, 12);
             this.labelCommand.Name = "labelCommand";
             this.labelCommand.Size = new Size(450, 34);
-            this.labelCommand.Text = "Type the ffmpeg command. Use %1 for the input file and end with %2 followed by the output extension.";
+            this.labelCommand.Text = Program.Engine.Localization.GetKey("dlg.manualconvert.lbl.command");
             // 
             // textBoxCommand
             // 
@@ -65,7 +65,7 @@ namespace TALNOTIA.UI
             this.buttonOK.Location = new Point(284, 82);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new Size(85, 26);
-            this.buttonOK.Text = "OK";
+            this.buttonOK.Text = Program.Engine.Localization.GetKey("dlg.btn.ok");
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             // 
             // buttonCancel
@@ -74,7 +74,7 @@ namespace TALNOTIA.UI
             this.buttonCancel.Location = new Point(380, 82);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new Size(85, 26);
-            this.buttonCancel.Text = "Cancel";
+            this.buttonCancel.Text = Program.Engine.Localization.GetKey("dlg.btn.cancel");
             // 
             // ManualConvert
             // 

@@ -27,7 +27,6 @@ namespace TALNOTIA.UI
         {
             InitializeComponent();
             this.labelName.Text = Program.Engine.AppSettings.DisplayAppName;
-            this.labelVersion.Text = Program.Engine.Localization.GetKey("dlg.about.lbl.version", "Version%1").Replace("%1", string.Format(" {0} ", Application.ProductVersion)).Replace("(%2)", " ");
         }
 
         private void SplashScreen_Load(object sender, EventArgs e)
@@ -66,16 +65,12 @@ namespace TALNOTIA.UI
 
         private System.ComponentModel.IContainer components;
         private Label labelName;
-        private Label labelVersion;
-        private ProgressBar progressBar;
         private Timer timerClose;
 
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
             this.labelName = new Label();
-            this.labelVersion = new Label();
-            this.progressBar = new ProgressBar();
             this.timerClose = new Timer(this.components);
             this.SuspendLayout();
             // 
@@ -88,20 +83,6 @@ namespace TALNOTIA.UI
             this.labelName.Size = new Size(420, 40);
             this.labelName.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // labelVersion
-            // 
-            this.labelVersion.Location = new Point(20, 85);
-            this.labelVersion.Name = "labelVersion";
-            this.labelVersion.Size = new Size(400, 20);
-            this.labelVersion.TextAlign = ContentAlignment.MiddleCenter;
-            // 
-            // progressBar
-            // 
-            this.progressBar.Location = new Point(70, 130);
-            this.progressBar.Name = "progressBar";
-            this.progressBar.Size = new Size(300, 12);
-            this.progressBar.Style = ProgressBarStyle.Marquee;
-            // 
             // timerClose
             // 
             this.timerClose.Interval = 100;
@@ -112,8 +93,6 @@ namespace TALNOTIA.UI
             this.BackColor = Color.White;
             this.ClientSize = new Size(440, 180);
             this.Controls.Add(this.labelName);
-            this.Controls.Add(this.labelVersion);
-            this.Controls.Add(this.progressBar);
             this.FormBorderStyle = FormBorderStyle.None;
             this.Name = "SplashScreen";
             this.StartPosition = FormStartPosition.CenterScreen;

@@ -37,22 +37,13 @@ namespace TALNOTIA.UI
             wcManager.Url = url;
             wcManager.ProgressChange += WcManager_ProgressChange;
             wcManager.DownloadComplete += WcManager_DownloadComplete;
-            try
-            {
-                wcManager.StartDownload();
-            }
-            catch (Exception)
-            {
-                // An address that is no URI: nothing will complete, so close now.
-                this.DialogResult = DialogResult.Abort;
-                this.Close();
-            }
+            wcManager.StartDownload();
         }
 
         private void WcManager_ProgressChange(object sender, EventArgs e)
         {
             int percent = ((DownloadProgressChangedEventArgs)e).ProgressPercentage;
-            this.BeginInvoke(new Action(() => this.progressBar.Value = Math.Max(0, Math.Min(100, percent))));
+            this.BeginInvoke(new Action(() => this.progressBar.Value = percent));
         }
 
         private void WcManager_DownloadComplete(object sender, EventArgs e)
@@ -92,7 +83,7 @@ namespace TALNOTIA.UI
             this.labelStatus.Location = new Point(15, 15);
             this.labelStatus.Name = "labelStatus";
             this.labelStatus.Size = new Size(360, 20);
-            this.labelStatus.Text = "Updating the download component...";
+            this.labelStatus.Text = Program.Engine.Localization.GetKey("dlg.checkupd.lbl.component");
             // 
             // progressBar
             // 

@@ -1,7 +1,7 @@
 /*
  * Offers a new version of the application with its release notes. Yes downloads the installer
- * from url into the temporary folder through WebClientManager, starts it and closes the main
- * window so the installer can replace the program; No just closes the dialog.
+ * from url into the temporary folder through WebClientManager, closes the dialog and starts the
+ * installer; the main window stays open. No just closes the dialog.
  */
 using System;
 using System.ComponentModel;
@@ -29,7 +29,7 @@ namespace TALNOTIA.UI
 
         private void UpdateForm_Load(object sender, EventArgs e)
         {
-            this.labelVersion.Text = string.Format("A new version ({0}) is available. Download and install it now?", version);
+            this.labelVersion.Text = Program.Engine.Localization.GetKey("dlg.checkupd.lbl.newversion").Replace("%1", version);
             this.textBoxReleaseNotes.Text = releasenotes;
         }
 
@@ -39,16 +39,7 @@ namespace TALNOTIA.UI
             wcManager.Url = url;
             wcManager.ProgressChange += WcManager_ProgressChange;
             wcManager.DownloadComplete += WcManager_DownloadComplete;
-            try
-            {
-                wcManager.StartDownload();
-            }
-            catch (Exception)
-            {
-                // An address that is no URI: nothing will complete.
-                this.DialogResult = DialogResult.Abort;
-                return;
-            }
+            wcManager.StartDownload();
             this.buttonYes.Enabled = false;
             this.buttonNo.Enabled = false;
         }
@@ -56,7 +47,7 @@ namespace TALNOTIA.UI
         private void WcManager_ProgressChange(object sender, EventArgs e)
         {
             int percent = ((DownloadProgressChangedEventArgs)e).ProgressPercentage;
-            this.BeginInvoke(new Action(() => this.progressBar.Value = Math.Max(0, Math.Min(100, percent))));
+            this.BeginInvoke(new Action(() => this.progressBar.Value = percent));
         }
 
         private void WcManager_DownloadComplete(object sender, EventArgs e)
@@ -121,7 +112,7 @@ namespace TALNOTIA.UI
             this.buttonYes.Location = new Point(254, 234);
             this.buttonYes.Name = "buttonYes";
             this.buttonYes.Size = new Size(85, 26);
-            this.buttonYes.Text = "Yes";
+            this.buttonYes.Text = Program.Engine.Localization.GetKey("dlg.btn.yes");
             this.buttonYes.Click += new EventHandler(this.buttonYes_Click);
             // 
             // buttonNo
@@ -130,7 +121,7 @@ namespace TALNOTIA.UI
             this.buttonNo.Location = new Point(350, 234);
             this.buttonNo.Name = "buttonNo";
             this.buttonNo.Size = new Size(85, 26);
-            this.buttonNo.Text = "No";
+            this.buttonNo.Text = Program.Engine.Localization.GetKey("dlg.btn.no");
             // 
             // UpdateForm
             // 

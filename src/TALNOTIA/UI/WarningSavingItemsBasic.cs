@@ -37,15 +37,14 @@ namespace TALNOTIA.UI
             this.labelMessage.Location = new Point(15, 15);
             this.labelMessage.Name = "labelMessage";
             this.labelMessage.Size = new Size(400, 60);
-            this.labelMessage.Text = "Downloads are still running. The free version does not keep them when you exit: they will be lost. "
-                + "Close the window again to exit anyway, or upgrade to Premium to resume them next time.";
+            this.labelMessage.Text = Program.Engine.Localization.GetKey("dlg.warning.saving.items");
             // 
             // buttonOK
             // 
             this.buttonOK.Location = new Point(330, 85);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new Size(85, 26);
-            this.buttonOK.Text = "OK";
+            this.buttonOK.Text = Program.Engine.Localization.GetKey("dlg.btn.ok");
             this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
             // 
             // WarningSavingItemsBasic

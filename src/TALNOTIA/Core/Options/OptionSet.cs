@@ -131,7 +131,8 @@ namespace TALNOTIA.Core.Options
                 return;
 
             args.Append(' ').Append(flag);
-            if (value is string text)
+            string text = value as string;
+            if (text != null)
             {
                 if (text.Length > 0)
                     args.Append(" \"").Append(text).Append('"');

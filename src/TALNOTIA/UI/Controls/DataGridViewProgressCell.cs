@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -27,12 +26,10 @@ namespace TALNOTIA.UI.Controls
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentForeground);
 
             int percent = 0;
-            if (value != null && int.TryParse(value.ToString(), out int parsed))
-                percent = Math.Max(0, Math.Min(100, parsed));
+            if (value != null)
+                int.TryParse(value.ToString(), out percent);
 
             Rectangle bar = new Rectangle(cellBounds.X + 3, cellBounds.Y + 4, cellBounds.Width - 7, cellBounds.Height - 9);
-            if (bar.Width <= 0 || bar.Height <= 0)
-                return;
 
             graphics.FillRectangle(Brushes.Gainsboro, bar);
             graphics.FillRectangle(Brushes.LimeGreen, bar.X, bar.Y, bar.Width * percent / 100, bar.Height);

@@ -23,7 +23,7 @@ namespace TALNOTIA.UI.Controls
 
         private static GraphicsPath RoundedRectangle(int x, int y, int width, int height, int radius)
         {
-            int diameter = System.Math.Max(1, System.Math.Min(2 * radius, System.Math.Min(width, height)));
+            int diameter = 2 * radius;
             GraphicsPath path = new GraphicsPath();
             path.AddArc(x, y, diameter, diameter, 180, 90);
             path.AddArc(x + width - diameter, y, diameter, diameter, 270, 90);

@@ -73,7 +73,7 @@ namespace TALNOTIA.UI.Controls
             this.buttonOK.Location = new Point(300, 120);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new Size(85, 26);
-            this.buttonOK.Text = "OK";
+            this.buttonOK.Text = Program.Engine.Localization.GetKey("dlg.btn.ok");
             // 
             // WrongLicense
             // 
