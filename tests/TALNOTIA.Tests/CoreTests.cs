@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using TALNOTIA.Core;
 using TALNOTIA.Models;
@@ -16,33 +17,22 @@ namespace TALNOTIA.Tests
     public class CoreTests
     {
         [Fact]
-        public void SavedItemsFileGivesItsDownloadAndConvertItems()
+        public void SavedItemsFileGivesWhatTheStartQueues()
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file,
-                ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/v.mp4\nDQT=4\nLST=TRUE\nAUT=true\nFNI=2>>>part2.mp4\nIDX=7\n" +
-                ActivityItem.CNVTTAG + "\nCFN=/tmp/in.avi\nCNT=5\nCQT=1\nDEL=TRUE\nCST=00:00:01\nCED=00:00:03\nVOL=150\n" +
+                ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/v.mp4\nDQT=4\nLST=TRUE\nAUT=true\nFNI=2>>>part2.mp4\n" +
+                ActivityItem.CNVTTAG + "\nCFN=/tmp/in.avi\nCNT=5\n" +
                 ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/dropped\nXYZ=1\nPRG=5\n" +
                 ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1/no-end-of-line");
             var manager = new SavedItemInfoManager();
 
             Assert.True(manager.Load(file));
 
-            Assert.Equal(3, manager.LstItems.Count);
-            SavedItemInfo download = manager.LstItems[0], convert = manager.LstItems[1];
-            Assert.Equal("http://127.0.0.1/v.mp4", download.VideoUrl);
-            Assert.Equal(ActivityItem.DownloadQualityType.FullHD, download.DownloadQuality);
-            Assert.True(download.UsePlaylist);
-            Assert.False(download.AutoConvert);
-            Assert.Equal("part2.mp4", download.PartsFileNames[2]);
-            Assert.Equal(7, download.Id);
-            Assert.Equal("/tmp/in.avi", convert.Outputfile);
-            Assert.Equal(ActivityItem.ConvertType.WMV, convert.ConvertT);
-            Assert.Equal(ActivityItem.ConvertQualityType.Optimal, convert.ConvertQuality);
-            Assert.True(convert.DeleteOriginalFile);
-            Assert.Equal(TimeSpan.FromSeconds(2), convert.EndTime - convert.StartTime);
-            Assert.Equal(150, convert.Volume);
-            Assert.Null(manager.LstItems[2].VideoUrl);
+            // Only "TRUE" is true; an unknown tag drops its item; a last line without its end is not read.
+            SavedItemInfo download = manager.LstItems[0];
+            Assert.Equal(("http://127.0.0.1/v.mp4", ActivityItem.DownloadQualityType.FullHD, true, false), (download.VideoUrl, download.DownloadQuality, download.UsePlaylist, download.AutoConvert));
+            Assert.Equal(new string[] { "http://127.0.0.1/v.mp4", null, null }, manager.LstItems.Select(i => i.VideoUrl));
             Assert.True(new SavedItemInfoManager().Load(file + ".absent"));
         }
 

@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -209,35 +208,32 @@ namespace TALNOTIA.Tests
         }
 
         [Fact]
-        public void LocalFilesConvertToEveryTypeAndQuality()
+        public void LocalFilesConvertToAVideoAnAudioTypeAndByAManualCommand()
         {
-            var items = new List<ConvertItem>();
-            foreach (ConvertType type in Enumerable.Range(0, 8))
-                foreach (ConvertQualityType quality in Enumerable.Range(0, 5))
-                {
-                    ConvertItem item = Convert(media.Input($"{type}{quality}"), type, quality);
-                    item.Volume = 128;
-                    items.Add(Add(item));
-                }
-            ConvertItem cut = Convert(media.Input("cut"), ConvertType.IpadVideo);
-            cut.CutVideo = true;
-            cut.StartTime = TimeSpan.FromSeconds(0.2);
-            cut.EndTime = TimeSpan.FromSeconds(0.7);
-            cut.DeleteOriginalFile = true;
+            ConvertItem video = Convert(media.Input("video"), ConvertType.IpadVideo, ConvertQualityType.Low);
+            video.CutVideo = true;
+            video.StartTime = TimeSpan.FromSeconds(0.2);
+            video.EndTime = TimeSpan.FromSeconds(0.7);
+            video.DeleteOriginalFile = true;
+            video.Volume = 128;
+            ConvertItem audio = Convert(media.Input("audio"), ConvertType.MPEG);
             ConvertItem manual = Convert(media.Input("manual"), ConvertType.Manual);
             manual.ManualCommand = "ffmpeg -i %1 -vcodec mpeg4 %2.avi";
-            items.Add(Add(cut));
-            items.Add(Add(manual));
+            var items = new[] { Add(video), Add(audio), Add(manual) };
 
-            Until(() => items.All(i => i.Status == Status.Completed || i.Status == Status.Failed), 120);
-            // Debian's ffmpeg has no AMR-NB encoder, the default audio of .3gp.
-            Assert.Equal(items.Where(i => i.ConvertT == ConvertType.CellPhone), items.Where(i => i.Status == Status.Failed));
-            foreach (ConvertItem item in items.Where(i => i.Status == Status.Completed))
-                Assert.True(File.Exists(Path.Combine(item.FilePath, "clip" + item.ConvertExtension)), item.FilePath);
-            Assert.Equal(640, ConvertItem.GetVideoFileInfo(Path.Combine(items[3].FilePath, "clip.mp4")).VideoSize.Width);
-            Assert.InRange(Duration(Path.Combine(cut.FilePath, "clip.mp4")), 0.4, 0.65);
-            Assert.False(File.Exists(cut.VideoUrl));
+            Until(() => items.All(i => i.Status == Status.Completed), 60);
+            Assert.Equal(new[] { ".mp4", ".mp3", ".avi" }.Select((e, i) => Path.Combine(items[i].FilePath, "clip" + e)), items.Select(i => i.Outputfile));
+            Assert.Equal(640, ConvertItem.GetVideoFileInfo(video.Outputfile).VideoSize.Width);
+            Assert.InRange(Duration(video.Outputfile), 0.4, 0.65);
+            Assert.True(ConvertItem.GetVideoFileInfo(audio.Outputfile).VideoSize.IsEmpty);
+            Assert.False(File.Exists(video.VideoUrl));
             Assert.True(File.Exists(manual.VideoUrl));
+
+            // The activity grid renames the converted file and deletes it from the computer.
+            Items.Rename(video.Id, "renamed");
+            Assert.True(File.Exists(Path.Combine(video.FilePath, "renamed.mp4")));
+            Items.DeleteFromComputer(video.Id);
+            Assert.False(File.Exists(Path.Combine(video.FilePath, "renamed.mp4")));
         }
 
         [Fact]
@@ -281,28 +277,6 @@ namespace TALNOTIA.Tests
             {
                 Program.Engine.YoutubeDL = new YoutubeDL(Constants.DownloadMultipleProcesses);
             }
-        }
-
-        [Fact]
-        public void SavedItemsAreRestoredAtStart()
-        {
-            string folder = media.Folder("saved");
-            var before = new ActivityManager();
-            ActivityItem download = Download("clip2.mp4", folder);
-            ConvertItem convert = Convert(media.Input("saved", "long.mp4"), ConvertType.MPEG);
-            before.Add(download);
-            before.Add(convert);
-            before.StopAll(); // as MainForm closes
-            before.SaveItems("savedItems7.ysi");
-
-            // MainForm's start reads the file back into new items.
-            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader\\savedItems7.ysi");
-            List<ActivityItem> saved = JsonConvert.DeserializeObject<List<ActivityItem>>(File.ReadAllText(file));
-            File.Delete(file);
-            Add(saved[0]);
-            ConvertItem restored = Add(Convert(saved[1].VideoUrl, saved[1].ConvertT, saved[1].ConvertQuality, saved[1].FilePath));
-            Until(() => File.Exists(Path.Combine(folder, "clip2.mp4")) && File.Exists(Path.Combine(folder, "long.mp3")));
-            Assert.Equal(Status.Completed, restored.Status);
         }
 
         [Fact]

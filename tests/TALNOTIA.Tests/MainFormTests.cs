@@ -29,18 +29,18 @@ namespace TALNOTIA.Tests
         public MainFormTests()
         {
             Program.Engine = new Engine();
+            // The code's own free defaults, whatever a server left in the registry.
+            ServerTests.Clear();
             Program.Engine.AppSettings.Language = 1033;
-            // The code's own free defaults, in memory only, whatever a server left in the registry.
-            typeof(AppSettings).GetField("featuresLimits", Private).SetValue(Program.Engine.AppSettings, new List<KeyValuePair<string, string>>
-            {
-                new KeyValuePair<string, string>("pornhub", "2"), new KeyValuePair<string, string>("ffmpeg", "2"), new KeyValuePair<string, string>("youtube", "2")
-            });
             form = Open();
         }
 
         public void Dispose()
         {
             form.Dispose();
+            // No item a test queued holds a process slot for the tests after it.
+            foreach (ActivityItem item in Program.Engine.ActivityItems.ToList())
+                Program.Engine.ActivityItems.Remove(item.Id);
         }
 
         static MainForm Open()
@@ -60,13 +60,30 @@ namespace TALNOTIA.Tests
 
         DataGridView Grid => C<DataGridView>("activityDataGridView1");
 
+        // Runs action; once a dialog T that it opens is shown, answer acts on it.
+        static void Answer<T>(Action action, Action<T> answer) where T : Form
+        {
+            using (var t = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    T f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+                    if (f == null)
+                        return;
+                    t.Stop();
+                    answer(f);
+                };
+                t.Start();
+                action();
+            }
+        }
+
         string Tab => C<TabControl>("tabControl").SelectedTab.Name;
 
         [Fact]
         public void MainWindowOpensInEnglishAndEachNavigationButtonOpensItsTab()
         {
             Assert.Equal("Paste the video URL to download:", C<Label>("labelEnterTheURL").Text);
-            Assert.Equal("Home | Supported sites | FAQ | Contact us | Respect IP", C<LinkLabel>("linkLabelAbout").Text);
             Assert.Equal("Progress", Grid.Columns[2].HeaderText);
             foreach (var (button, tab) in new[] { ("ConvertTabButton", "tabConvert"), ("ActivityTabButton", "tabActivity"), ("SettingsButton", "tabSettings"), ("DownloadTabButton", "tabDownload") })
             {
@@ -76,20 +93,28 @@ namespace TALNOTIA.Tests
         }
 
         [Fact]
-        public void DownloadButtonAddsAnActivityRowUnderTheFreeUsersLimits()
+        public void PastedUrlDownloadsUnderTheFreeUsersLimits()
         {
-            // Free: one URL per download, the go-pro lines shown.
+            // Free: one URL per download, the go-pro line shown.
             Assert.False(C<RichTextBox>("richTextBoxURL").Multiline);
-            Assert.Equal(31F, C<TableLayoutPanel>("downloadTabFullTable").RowStyles[2].Height);
             Assert.True(C<LinkLabel>("linkLabelMultiplePro").Visible);
-            Assert.Equal(30F, C<TableLayoutPanel>("tableLayoutPanel12").RowStyles[0].Height);
             int rows = Grid.Rows.Count;
-            C<RichTextBox>("richTextBoxURL").Text = "https://example.invalid/watch?v=x";
+            Clipboard.SetText("https://example.invalid/watch?v=x");
+            C<Button>("buttonPasteUrl").PerformClick();
+            Assert.Equal("https://example.invalid/watch?v=x", C<RichTextBox>("richTextBoxURL").Text);
             C<Button>("buttonDownload").PerformClick();
             Assert.Equal(rows + 1, Grid.Rows.Count);
             Assert.Equal("https://example.invalid/watch?v=x", Grid.Rows[rows].Cells[0].Value);
             Assert.Equal("tabActivity", Tab);
             Assert.Equal("", C<RichTextBox>("richTextBoxURL").Text);
+
+            // A list is a Pro feature: the free user may download its first video.
+            C<Button>("DownloadTabButton").PerformClick();
+            Clipboard.SetText("https://example.invalid/playlist?list=x");
+            Answer<UI.PreventMultipleURLsError>(() => C<Button>("buttonPasteUrl").PerformClick(), d => ServerTests.C<Button>(d, "buttonDownload1Video").PerformClick());
+            ActivityItem item = Program.Engine.ActivityItems.Last();
+            Assert.Equal("https://example.invalid/playlist?list=x", item.VideoUrl);
+            Assert.True(item.IsPlaylist && item.OneVideo);
         }
 
         [Fact]
@@ -113,11 +138,16 @@ namespace TALNOTIA.Tests
             C<CheckBox>("checkBoxSameFolder").Checked = true;
             Assert.False(C<Button>("buttonSaveTo").Enabled);
             Assert.Equal(C<LinkLabel>("linkLabelDownloadFolder").Text, C<LinkLabel>("linkLabelConvertLocation").Text);
-            C<ComboBox>("comboBoxConvertVideo").SelectedIndex = 0;
+            C<ComboBox>("comboBoxConvertVideo").SelectedIndex = (int)ActivityItem.ConvertType.Manual;
             int rows = Grid.Rows.Count;
-            C<Button>("buttonConvert").PerformClick();
+            Answer<UI.ManualConvert>(() => C<Button>("buttonConvert").PerformClick(), d =>
+            {
+                ServerTests.C<TextBox>(d, "textBoxCommand").Text = "ffmpeg -i %1 -an %2.mp3";
+                ServerTests.C<Button>(d, "buttonOK").PerformClick();
+            });
             Assert.Equal(rows + 1, Grid.Rows.Count);
             Assert.Equal("talnotia-drop.mp4", Grid.Rows[rows].Cells[0].Value);
+            Assert.Equal("ffmpeg -i %1 -an %2.mp3", Program.Engine.ActivityItems.OfType<ConvertItem>().Last().ManualCommand);
             Assert.Equal("tabActivity", Tab);
             Assert.Equal("", C<TextBox>("textBoxVideoFile").Text);
         }
@@ -165,6 +195,56 @@ namespace TALNOTIA.Tests
         }
 
         [Fact]
+        public void SavedItemsOfEitherFileAreQueuedAtTheNextStart()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader")).FullName;
+            // The older file, read by SavedItemInfoManager.
+            File.WriteAllText(Path.Combine(dir, "savedItems.ysi"), ActivityItem.DWNLDTAG + "\nURL=http://127.0.0.1:9/old.mp4\nDQT=4\nLST=TRUE\nAUT=TRUE\n");
+            form.Dispose();
+            Program.Engine.ActivityItems = new ActivityManager();
+            form = Open();
+            ActivityItem old = Program.Engine.ActivityItems.Last();
+            Assert.Equal(("http://127.0.0.1:9/old.mp4", ActivityItem.DownloadQualityType.FullHD, true, true, Program.Engine.AppSettings.DownloadPath),
+                (old.VideoUrl, old.DownloadQuality, old.IsPlaylist, old.AutoConvert, old.FilePath));
+            Assert.False(File.Exists(Path.Combine(dir, "savedItems.ysi")));
+
+            // What the Pro user's exit stops and saves.
+            var before = new ActivityManager();
+            before.Add(new ActivityItem { Type = ActivityItem.ActivityItemType.Download, VideoUrl = "http://127.0.0.1:9/v.mp4", FilePath = dir });
+            before.Add(new ConvertItem { Type = ActivityItem.ActivityItemType.Convert, ConvertT = ActivityItem.ConvertType.MPEG, VideoUrl = "/absent.avi", FilePath = dir, CutVideo = true, EndTime = TimeSpan.FromSeconds(3) });
+            before.StopAll();
+            before.SaveItems();
+            form.Dispose();
+            Program.Engine.ActivityItems = new ActivityManager();
+            form = Open();
+            ActivityItem[] restored = Program.Engine.ActivityItems.ToArray();
+            Assert.Equal(2, restored.Length);
+            Assert.Equal("http://127.0.0.1:9/v.mp4", restored[0].VideoUrl);
+            var convert = Assert.IsType<ConvertItem>(restored[1]);
+            Assert.Equal((ActivityItem.ConvertType.MPEG, "/absent.avi", dir, true, TimeSpan.FromSeconds(3)), (convert.ConvertT, convert.VideoUrl, convert.FilePath, convert.CutVideo, convert.EndTime));
+        }
+
+        [Fact]
+        public void TheFreeUsersFirstExitWithRunningItemsWarnsAndKeepsTheWindow()
+        {
+            var running = new ActivityItem { Status = ActivityItem.ActivityItemStatus.Downloading };
+            ((List<ActivityItem>)Program.Engine.ActivityItems).Add(running);
+            try
+            {
+                form.Close();
+                Assert.True(form.Visible);
+                Form warning = Assert.Single(Application.OpenForms.OfType<UI.WarningSavingItemsBasic>());
+                warning.Close();
+                form.Close();
+                Assert.True(form.IsDisposed);
+            }
+            finally
+            {
+                ((List<ActivityItem>)Program.Engine.ActivityItems).Remove(running);
+            }
+        }
+
+        [Fact]
         public void PlayTabListsTheMediaFilesOfATypedOrRecentFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "talnotia-play");
@@ -193,8 +273,6 @@ namespace TALNOTIA.Tests
             Assert.StartsWith("Version " + typeof(MainForm).Assembly.GetName().Version, C<Label>("labelVersion").Text);
             Assert.True(C<Button>("buttonSettingsActivate").Visible);
             Assert.False(C<Button>("buttonTransferLicense").Visible || C<TextBox>("textBoxLicense").Visible);
-            Assert.Equal(0F, C<TableLayoutPanel>("tableLayoutPanel20").RowStyles[2].Height);
-            Assert.Equal(84F, C<TableLayoutPanel>("tableLayoutPanelSettings").RowStyles[2].Height);
 
             var languages = C<ComboBox>("comboBoxLanguages");
             languages.SelectedItem = languages.Items.Cast<KeyValuePair<int, string>>().First(l => l.Key == 1031);

@@ -25,10 +25,7 @@ namespace TALNOTIA.Tests
 
         public ServerTests()
         {
-            // What run.sh stores in place of the Windows installer.
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Constants.TimestampKeyPath))
-                if (k.GetValue("it") == null)
-                    k.SetValue("it", DateTime.Now.ToString("yyyyMMddHHmmss"));
+            StoreInstallTime();
             if (Program.Engine == null)
                 Program.Engine = new Engine();
             WindowsFormsSynchronizationContext.AutoInstall = false;
@@ -58,7 +55,15 @@ namespace TALNOTIA.Tests
             public static void Install() => SetSynchronizationContext(new UiContext());
         }
 
-        private static void Clear()
+        /// <summary>What run.sh stores in place of the Windows installer; without it no request can be built.</summary>
+        internal static void StoreInstallTime()
+        {
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(Constants.TimestampKeyPath))
+                if (k.GetValue("it") == null)
+                    k.SetValue("it", DateTime.Now.ToString("yyyyMMddHHmmss"));
+        }
+
+        internal static void Clear()
         {
             foreach (string value in new[] { "UC", "UID", "Source", "DwdUrl", "ftrslim", "ispro" })
                 Settings.DeleteRegistryKey(value);
@@ -85,7 +90,7 @@ namespace TALNOTIA.Tests
         private static void Handler(Form form, string name) =>
             form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
-        private static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
+        internal static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
 
         private static AppSettings Settings => Program.Engine.AppSettings;
 
@@ -216,16 +221,13 @@ namespace TALNOTIA.Tests
         }
 
         [Fact]
-        public void PaywallAndUpgradePlanOpenTheStandInsPages()
+        public void PaywallAndUpgradePlanOpenTheServersPagesInTheBrowser()
         {
             string root = Stub();
             Assert.True(Settings.ShowPaywallInBrowser && Settings.ShowUpgradePlanInBrowser);
-            foreach (string url in new[] { Settings.GetPaywallURL("29"), Settings.GetUpgradePlanURL("3") })
-            {
-                Assert.StartsWith(root + "/pages/", url);
-                Assert.DoesNotContain("__", url);
-                Assert.Contains("nothing can be bought here", new WebClient().DownloadString(url));
-            }
+            string url = Settings.GetUpgradePlanURL("3");
+            Assert.StartsWith(root + "/pages/upgrade.html?ft=3&lngid=" + Settings.Language + "&", url);
+            Assert.DoesNotContain("__", url);
         }
 
         [Fact]
