@@ -32,12 +32,15 @@ namespace TALNOTIA.Tests
             // The code's own free defaults, whatever a server left in the registry.
             ServerTests.Clear();
             Program.Engine.AppSettings.Language = 1033;
+            // No WinForms context: Mono's would post the items' progress to this thread, unpumped.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             form = Open();
         }
 
         public void Dispose()
         {
             form.Dispose();
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             // No item a test queued holds a process slot for the tests after it.
             foreach (ActivityItem item in Program.Engine.ActivityItems.ToList())
                 Program.Engine.ActivityItems.Remove(item.Id);
@@ -45,12 +48,9 @@ namespace TALNOTIA.Tests
 
         static MainForm Open()
         {
-            // The form installs a WinForms context on this thread; xunit would then wait on it unpumped.
-            var context = SynchronizationContext.Current;
             var f = new MainForm();
             f.Show();
             Application.DoEvents();
-            SynchronizationContext.SetSynchronizationContext(context);
             return f;
         }
 
