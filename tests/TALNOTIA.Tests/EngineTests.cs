@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using TALNOTIA.Core;
 using TALNOTIA.Models;
 using Xunit;
@@ -104,6 +105,7 @@ namespace TALNOTIA.Tests
             while (!condition())
             {
                 Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out");
+                Application.DoEvents();
                 Thread.Sleep(100);
             }
         }
@@ -138,6 +140,8 @@ namespace TALNOTIA.Tests
         [Fact]
         public void DownloadsAVideoWithProgressIntoItsFolderUnderItsName()
         {
+            // Its progress comes back in order on this thread, as on the program's window thread.
+            ServerTests.UiContext.Install();
             string folder = media.Folder("one");
             ActivityItem item = Download("clip.mp4", folder);
             var seen = new List<(Status State, string Size, string Speed, string Eta, float Progress)>();
