@@ -134,8 +134,8 @@ namespace TALNOTIA.Tests
         private ActivityItem Download(string page, string folder, bool playlist = false) =>
             new ActivityItem { Type = ActivityItemType.Download, VideoUrl = media.Url + page, FilePath = folder, IsPlaylist = playlist, DownloadQuality = DownloadQualityType.HD };
 
-        private static ConvertItem Convert(string input, ConvertType type, ConvertQualityType quality = ConvertQualityType.Low, string folder = null) =>
-            new ConvertItem { Type = ActivityItemType.Convert, ConvertT = type, ConvertQuality = quality, VideoUrl = input, VideoName = Path.GetFileName(input), FilePath = folder ?? Path.GetDirectoryName(Path.GetDirectoryName(input)), Volume = 256 };
+        private static ConvertItem Convert(string input, ConvertType type, ConvertQualityType quality = ConvertQualityType.Low) =>
+            new ConvertItem { Type = ActivityItemType.Convert, ConvertT = type, ConvertQuality = quality, VideoUrl = input, VideoName = Path.GetFileName(input), FilePath = Path.GetDirectoryName(Path.GetDirectoryName(input)), Volume = 256 };
 
         [Fact]
         public void DownloadsAVideoWithProgressIntoItsFolderUnderItsName()
