@@ -176,32 +176,36 @@ namespace Free_Youtube_Downloader.Classes
         /// <param name="isNewTask">Specify whether it's a new thread added or restarted from wait list</param>
         private void AddThreadToPool(TaskItem taskItem, bool isNewTask = true)
         {
-            if (pool.Count < Max_Threads)
+            lock (criticalLock)
             {
-                Thread downloadthread = new Thread(new ThreadStart(ExecuteTask));
-                downloadthread.IsBackground = true;
-                downloadthread.Priority = ThreadPriority.Highest;
-                downloadthread.Name = taskItem.TaskHandler.ClientHandle.ID.ToString();
-                taskItem.WorkerThread = downloadthread;
-
-                lock (criticalLock)
+                if (pool.Count < Max_Threads)
                 {
-                    pool.Add(taskItem);
+                    Thread downloadthread = new Thread(new ThreadStart(ExecuteTask));
+                    downloadthread.IsBackground = true;
+                    downloadthread.Priority = ThreadPriority.Highest;
+                    downloadthread.Name = taskItem.TaskHandler.ClientHandle.ID.ToString();
+                    taskItem.WorkerThread = downloadthread;
+                    taskItem.TaskHandler.ClientHandle.ThreadID = downloadthread.ManagedThreadId;
+
+                    lock (criticalLock)
+                    {
+                        pool.Add(taskItem);
+                    }
+
+                    taskItem.TaskStatus = ThreadState.Running;
+                    downloadthread.Start();
+
+                    if (isNewTask)
+                    {
+                        CallbackListChanged();
+                    }
                 }
-
-                taskItem.TaskStatus = ThreadState.Running;
-                downloadthread.Start();
-
-                if (isNewTask)
+                else
                 {
+                    TaskHandle clone = new TaskHandle() { ClientHandle = taskItem.TaskHandler.ClientHandle.Clone(), Task = taskItem.TaskHandler.Task, Callback = taskItem.TaskHandler.Callback };
+                    waitList.Enqueue(clone);
                     CallbackListChanged();
                 }
-            }
-            else
-            {
-                TaskHandle clone = new TaskHandle() { ClientHandle = taskItem.TaskHandler.ClientHandle.Clone(), Task = taskItem.TaskHandler.Task, Callback = taskItem.TaskHandler.Callback };
-                waitList.Enqueue(clone);
-                CallbackListChanged();
             }
         }
         #endregion
@@ -233,20 +237,20 @@ namespace Free_Youtube_Downloader.Classes
 
                     clientHandlerList.Add(ch);
                 }
-            }
 
-            if (waitList.Count > 0)
-            {
-
-                foreach (TaskHandle th in waitList)
+                if (waitList.Count > 0)
                 {
 
-                    ClientHandler ch = new ClientHandler();
-                    ch.ID = th.ClientHandle.ID;
-                    ch.ThreadID = -1;
-                    ch.Status = ThreadState.Nostarted;
+                    foreach (TaskHandle th in waitList)
+                    {
 
-                    clientHandlerList.Add(ch);
+                        ClientHandler ch = new ClientHandler();
+                        ch.ID = th.ClientHandle.ID;
+                        ch.ThreadID = -1;
+                        ch.Status = ThreadState.Nostarted;
+
+                        clientHandlerList.Add(ch);
+                    }
                 }
             }
             
@@ -280,18 +284,27 @@ namespace Free_Youtube_Downloader.Classes
         /// <param name="clientHandler">The client handler object</param>
         public void CancelThread(ClientHandler clientHandler)
         {
-            if (pool.Any(item => item.TaskHandler.ClientHandle.ID == clientHandler.ID))
+            TaskItem running = null;
+            lock (criticalLock)
             {
-                // is in pool
-                TaskItem item = pool.First(ti => ti.TaskHandler.ClientHandle.ID == clientHandler.ID);
-                item.WorkerThread.Abort();
-                Thread.Sleep(10);
-                item.WorkerThread.Join();
+                if (pool.Any(item => item.TaskHandler.ClientHandle.ID == clientHandler.ID))
+                {
+                    // is in pool
+                    running = pool.First(ti => ti.TaskHandler.ClientHandle.ID == clientHandler.ID);
+                }
+                else if (waitList.Any(item => item.ClientHandle.ID == clientHandler.ID))
+                {
+                    waitList = new Queue<TaskHandle>(waitList.Where(item => item.ClientHandle.ID != clientHandler.ID));
+                    CallbackListChanged();
+                }
             }
-            else if (waitList.Any(item => item.ClientHandle.ID == clientHandler.ID))
+
+            // The worker leaves the pool itself, under the lock: abort and join it outside
+            if (running != null)
             {
-                waitList = new Queue<TaskHandle>(waitList.Where(item => item.ClientHandle.ID != clientHandler.ID));
-                CallbackListChanged();
+                running.WorkerThread.Abort();
+                Thread.Sleep(10);
+                running.WorkerThread.Join();
             }
         }
 
@@ -300,8 +313,14 @@ namespace Free_Youtube_Downloader.Classes
         /// </summary>
         public void CancelAllThread()
         {
-            waitList.Clear();
-            pool.Clear();
+            List<TaskItem> running;
+            lock (criticalLock)
+            {
+                waitList.Clear();
+                running = pool.ToList();
+            }
+            // Each stopped worker leaves the pool itself
+            running.ForEach(item => CancelThread(item.TaskHandler.ClientHandle));
             CallbackListChanged();
         }
 
