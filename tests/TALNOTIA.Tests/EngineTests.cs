@@ -35,6 +35,7 @@ namespace TALNOTIA.Tests
                 Directory.CreateDirectory(www);
                 Ffmpeg("1", Path.Combine(www, "clip.mp4"));
                 Ffmpeg("10", Path.Combine(www, "long.mp4"));
+                Ffmpeg("1", Path.Combine(www, "clip.h264"));
                 File.Copy(Path.Combine(www, "clip.mp4"), Path.Combine(www, "clip2.mp4"));
                 File.WriteAllText(Path.Combine(www, "sub.vtt"), "WEBVTT\n\n00:00.000 --> 00:00.500\nhello\n");
                 File.WriteAllText(Path.Combine(www, "page.html"), "<title>My Page</title><video src=clip.mp4><track src=sub.vtt srclang=en></video>");
@@ -221,7 +222,8 @@ namespace TALNOTIA.Tests
             video.DeleteOriginalFile = true;
             video.Volume = 128;
             ConvertItem audio = Convert(media.Input("audio"), ConvertType.MPEG);
-            ConvertItem manual = Convert(media.Input("manual"), ConvertType.Manual);
+            // A raw stream, whose duration ffmpeg does not know.
+            ConvertItem manual = Convert(media.Input("manual", "clip.h264"), ConvertType.Manual);
             manual.ManualCommand = "ffmpeg -i %1 -vcodec mpeg4 %2.avi";
             var items = new[] { Add(video), Add(audio), Add(manual) };
 

@@ -120,7 +120,7 @@ namespace TALNOTIA.Models
                     if (matchDuration.Success && matchDuration.Groups.Count > 0 && matchDuration.Groups[1].Length > 0)
                     {
                         // Duration Found
-                        durationTs = TimeSpan.Parse(matchDuration.Groups[1].Value);
+                        TimeSpan.TryParse(matchDuration.Groups[1].Value, out durationTs);
                         lastETA = durationTs;
                         duration = durationTs.TotalSeconds;
                     }
