@@ -234,6 +234,7 @@ namespace TALNOTIA.Models
                 Type = ActivityItemType.Download;
                 if (this.ItemUpdated != null)
                     this.ItemUpdated(this, this);
+                return;
             }
 
             //Reset Values (When Resuming)
@@ -250,7 +251,7 @@ namespace TALNOTIA.Models
                 return;
             }
 
-            if (result.Data == null)
+            if (result.Data == null || result.Data.Entries?.Length == 0)
             {
                 this.Status = ActivityItemStatus.Failed;
 

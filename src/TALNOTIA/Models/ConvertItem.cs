@@ -21,7 +21,7 @@ namespace TALNOTIA.Models
         public static string FfmpegPath { get; set; } = Utils.GetFullPath("ffmpeg.exe") ?? "ffmpeg.exe";
         private static Regex rgxDuration = new Regex(@"Duration: (.*?),.*$", RegexOptions.Compiled);
         private static Regex rgxFps = new Regex(@"^\s+Stream #\d:\d(.*)\s+Video:(.*), ([+-]?([0-9]+\.?[0-9]*|\.[0-9]+)) fps,(.*)$", RegexOptions.Compiled);
-        private static Regex rgxConverted = new Regex(@"^(.*) time=([0-9.:]{11}) (.*) speed=([0-9]+\.?[0-9]+)(.*)$", RegexOptions.Compiled);
+        private static Regex rgxConverted = new Regex(@"^(.*) time=([0-9.:]{11}) (.*) speed=\s*([0-9]+\.?[0-9]*)(.*)$", RegexOptions.Compiled);
         private static Regex rgxVideoInfo = new Regex(@"^(.*): Video: (.*)(\s+)Metadata:(.*)$", RegexOptions.Compiled);
         private static Regex rgxAudioInfo = new Regex(@"^(.*): Audio: (.*)(\s+)Metadata:(.*)$", RegexOptions.Compiled);
         private static Regex rgxVideoSize = new Regex(@"^(.*), (\d+)[x](\d+)[, ](.*)$", RegexOptions.Compiled);
@@ -51,13 +51,15 @@ namespace TALNOTIA.Models
             this.Status = ActivityItemStatus.Queued;
             this.Type = ActivityItemType.Convert;
 
-            if (File.Exists(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ffmpeg.exe")))
+            if (File.Exists(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ffmpeg.exe")) || Utils.GetFullPath("ffmpeg.exe") != null)
             {
                 ItemUpdated?.Invoke(this, this);
             }
             else
             {
                 this.Status = ActivityItemStatus.Failed;
+                ItemUpdated?.Invoke(this, this);
+                return;
             }
 
             this.CurrentPartSize = 0;
@@ -225,6 +227,8 @@ namespace TALNOTIA.Models
                 else
                 {
                     this.Status = ActivityItemStatus.Failed;
+                    if (File.Exists(outputFile))
+                        File.Delete(outputFile);
 
                     if (extractorCounted)
                     {
@@ -865,6 +869,7 @@ namespace TALNOTIA.Models
                 p.BeginErrorReadLine();
                 string sOut = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
+                p.Dispose();
                 if (eOut != null)
                 {
                     Match matches = rgxVideoInfo.Match(eOut.Replace(Environment.NewLine, string.Empty));
