@@ -155,6 +155,13 @@ namespace TALNOTIA.Tests
                 Assert.Contains(seen, s => s.State == Status.Downloading && s.Size.EndsWith("B") && s.Speed.EndsWith("B/s") && s.Eta != null && s.Progress > 0);
             }
             Assert.Equal(new[] { "clip.mp4" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+
+            // Saved at exit with its file, the item is added again at the next start and keeps that file.
+            ActivityItem restored = Download("clip.mp4", folder);
+            restored.Outputfile = item.Outputfile;
+            Add(restored);
+            Until(() => restored.Status == Status.Completed);
+            Assert.Equal(new[] { "clip.mp4" }, Directory.GetFiles(folder).Select(Path.GetFileName));
         }
 
         [Fact]

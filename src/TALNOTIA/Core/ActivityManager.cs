@@ -266,7 +266,7 @@ namespace TALNOTIA.Core
 
             try
             {
-                if (File.Exists(NewFilePath))
+                if (File.Exists(NewFilePath) && NewFilePath != activityItem.Outputfile)
                 {
                     File.Delete(NewFilePath);
                 }
