@@ -7,7 +7,7 @@ and answers every act from the request itself; nothing is read from a canned fil
 It never grants anything: activate_license always refuses (params status 1) and
 upgr_plan always fails (act status not "success").
 
-Usage:  python3 stubs/server.py [--port N] [--app-version V] [--media DIR] [--dwdurl URL]
+Usage:  python3 stubs/server.py [--port N] [--app-version V] [--media DIR] [--dwdurl URL] [--no-ads-size]
 
   --port N         TCP port on 127.0.0.1 (env TALNOTIA_STUB_PORT, default 8765; 0 = any
                    free port). The port actually bound is printed alone on stdout.
@@ -18,6 +18,7 @@ Usage:  python3 stubs/server.py [--port N] [--app-version V] [--media DIR] [--dw
                    (env TALNOTIA_STUB_MEDIA, default stubs/media when it exists).
   --dwdurl URL     dwdurl sent by get_client_mapping (env TALNOTIA_STUB_DWDURL). Default:
                    the first media file, if any; an empty value sends none.
+  --no-ads-size    get_ads_config sends no interstitial width and height.
 
 Served by GET/HEAD: /media/<file>, /files/setup.exe, /files/yt-dlp.exe, /pages/<name>.html.
 POST to any path (the app uses /api/rcsvc.php?v=2) is an API call; the act names of each
@@ -128,8 +129,8 @@ def answer(name, app):
         return "success", [("show_in_browser", "1"), ("url", page_url("upgrade")),
                            ("tier", "Free"), ("update_details_url", page_url("payment_details"))]
     if name == "get_ads_config":
-        return "success", [("interstitial_width", INTERSTITIAL_SIZE[0]),
-                           ("interstitial_height", INTERSTITIAL_SIZE[1])]
+        return "success", [] if CFG["no_ads_size"] else [("interstitial_width", INTERSTITIAL_SIZE[0]),
+                                                          ("interstitial_height", INTERSTITIAL_SIZE[1])]
     if name in ("get_onboarding", "display_ads"):
         return "success", []  # no url: Mono's WebBrowser has no engine
     if name == "get_client_mapping":
@@ -253,6 +254,7 @@ def main():
     ap.add_argument("--media", default=env("TALNOTIA_STUB_MEDIA",
                                            default_media if os.path.isdir(default_media) else ""))
     ap.add_argument("--dwdurl", default=env("TALNOTIA_STUB_DWDURL"))
+    ap.add_argument("--no-ads-size", action="store_true")
     a = ap.parse_args()
     if not re.fullmatch(r"\d+(\.\d+){1,3}", a.app_version):
         ap.error("--app-version must look like a .NET Version, e.g. 1.2.3.4")
@@ -260,7 +262,7 @@ def main():
         ap.error("--media %s is not a folder" % a.media)
     httpd = ThreadingHTTPServer(("127.0.0.1", a.port), Handler)
     CFG.update(port=httpd.server_address[1], version=a.app_version,
-               media=a.media, dwdurl=a.dwdurl)
+               media=a.media, dwdurl=a.dwdurl, no_ads_size=a.no_ads_size)
     print(CFG["port"], flush=True)
     sys.stderr.write("[stub] listening on %s (app version %s, media %s)\n"
                      % (base(), a.app_version, a.media or "none"))

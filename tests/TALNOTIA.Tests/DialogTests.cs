@@ -35,8 +35,8 @@ namespace TALNOTIA.Tests
             Assert.InRange(sw.ElapsedMilliseconds, Constants.SplashScreenMillisecondsDuration, Constants.SplashScreenTimeOut - 1);
         }
 
-        [Fact]
-        public void SplashWaitsUntilTheOnboardingPageIsStored()
+        [Theory, InlineData("ad"), InlineData("")]
+        public void SplashWaitsUntilTheOnboardingPageIsStored(string ad)
         {
             StoreInstallTime();
             var free = new TcpListener(IPAddress.Loopback, 0);
@@ -52,9 +52,9 @@ namespace TALNOTIA.Tests
                 {
                     HttpListenerContext c = l.GetContext();
                     string body = c.Request.HttpMethod != "POST" ? "ONBOARDING" : "<rcall><req>"
-                        + "<act><name>display_ads</name><status>0</status><params><url>" + b + "ad</url></params></act>"
+                        + "<act><name>display_ads</name><status>0</status><params><url>" + (ad == "" ? "" : b + ad) + "</url></params></act>"
                         + "<act><name>get_onboarding</name><status>0</status><params><url>" + b + "onb</url></params></act></req></rcall>";
-                    // The ad comes back after the reply is handled: the call's "finished" flags start true.
+                    // The ad, when there is one, comes back before the onboarding page.
                     if (c.Request.HttpMethod != "POST")
                         Thread.Sleep(c.Request.Url.AbsolutePath == "/onb" ? Constants.SplashScreenMillisecondsDuration + 1000 : 500);
                     byte[] bytes = Encoding.UTF8.GetBytes(body);

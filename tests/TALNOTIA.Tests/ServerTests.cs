@@ -124,7 +124,8 @@ namespace TALNOTIA.Tests
         [Fact]
         public void PeriodicCallAppliesTheLimitsAndAUsedUpFeatureGetsThePaywall()
         {
-            string root = Stub();
+            // A reply without the interstitial sizes still finishes the call.
+            string root = Stub("--no-ads-size");
             // A limit kept from an earlier reply, read at the next start, shows the upgrade label.
             Settings.FeaturesLimits = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("ffmpeg", "1") };
             Program.Engine.AppSettings = new AppSettings();

@@ -224,6 +224,7 @@ namespace TALNOTIA.Core
             XmlElement name = ApiRequest.CreateElement("name");
             name.InnerText = "display_ads";
             act.AppendChild(name);
+            this.blAdDownloadCompleted = false;
         }
 
         public void GetPaywall()
@@ -233,6 +234,7 @@ namespace TALNOTIA.Core
             XmlElement name = ApiRequest.CreateElement("name");
             name.InnerText = "get_paywall";
             act.AppendChild(name);
+            this.blPaywallDownloadCompleted = false;
         }
 
         public void GetInterstitialAds()
@@ -251,6 +253,7 @@ namespace TALNOTIA.Core
             XmlElement name = ApiRequest.CreateElement("name");
             name.InnerText = "get_upgrade_plan";
             act.AppendChild(name);
+            this.blUpgradePlanDownloadCompleted = false;
         }
         public void UpgradePlan(string SerialNumber, string tier)
         {
@@ -276,6 +279,7 @@ namespace TALNOTIA.Core
             XmlElement name = ApiRequest.CreateElement("name");
             name.InnerText = "get_onboarding";
             act.AppendChild(name);
+            this.blOnboardingDownloadCompleted = false;
         }
         
         public void GetClientMapping()
@@ -994,8 +998,14 @@ namespace TALNOTIA.Core
         public void SetInterstitialAds(ApiResponseAct apiResponse)
         {
             Program.Engine.AppSettings.InterstitialLink = apiResponse.GetParam("interstitial_url").ToString();
-            Program.Engine.AppSettings.InterstitialWidth = int.Parse(apiResponse.GetParam("interstitial_width").ToString());
-            Program.Engine.AppSettings.InterstitialHeight = int.Parse(apiResponse.GetParam("interstitial_height").ToString());
+            if (int.TryParse(apiResponse.GetParam("interstitial_width").ToString(), out int interstitialWidth))
+            {
+                Program.Engine.AppSettings.InterstitialWidth = interstitialWidth;
+            }
+            if (int.TryParse(apiResponse.GetParam("interstitial_height").ToString(), out int interstitialHeight))
+            {
+                Program.Engine.AppSettings.InterstitialHeight = interstitialHeight;
+            }
             Program.Engine.AppSettings.AdsPlacementUrl1 = apiResponse.GetParam("ads_placement_url_1").ToString();
             Program.Engine.AppSettings.AdsPlacementUrl2 = apiResponse.GetParam("ads_placement_url_2").ToString();
             if (!string.IsNullOrEmpty(apiResponse.GetParam("typeinpitch_url").ToString()))
