@@ -201,12 +201,11 @@ namespace TALNOTIA.Core
                 try
                 {
                     File.Delete(activityItem.Outputfile);
+                    Remove(activityItem.Id);
                 }
                 catch(Exception)
                 {
                 }
-
-                Remove(activityItem.Id);
             }
         }
 

@@ -57,10 +57,10 @@ namespace TALNOTIA.Core
                 while ((fLine = inputStream.ReadLine()) != null)
                 {
                     // Each line is split at its first '=' and both sides are trimmed, with later
-                    // duplicate keys winning. A line without '=', blank lines included, throws and
-                    // ends loading, keeping the keys read so far.
+                    // duplicate keys winning. A line without '=', blank lines included, is skipped.
                     fLine = fLine.Trim();
                     int eqIndex = fLine.IndexOf('=');
+                    if (eqIndex < 0) continue;
                     string key = fLine.Substring(0, eqIndex);
                     key = key.Trim();
                     string value = fLine.Substring(eqIndex + 1);
@@ -85,8 +85,8 @@ namespace TALNOTIA.Core
 
         /// <summary>
         /// The first line's value is the display name and the second line's value is the id, with
-        /// the keys ignored: "X = Deutsch" then "Y = 1031" adds (1031, "Deutsch"). A non-numeric id
-        /// skips the file.
+        /// the keys ignored: "X = Deutsch" then "Y = 1031" adds (1031, "Deutsch"). A non-numeric id,
+        /// a missing line or a line without '=' skips the file.
         /// </summary>
         private void SetKnownLocales()
         {
@@ -98,16 +98,22 @@ namespace TALNOTIA.Core
                 {
                     StreamReader reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream(resName));
 
-                    string fLine = reader.ReadLine();
-                    fLine = fLine.Trim();
-                    List<string> languageNameValues = GetKeyValue(fLine);
+                    try
+                    {
+                        string fLine = reader.ReadLine();
+                        fLine = fLine.Trim();
+                        List<string> languageNameValues = GetKeyValue(fLine);
 
-                    fLine = reader.ReadLine();
-                    fLine = fLine.Trim();
-                    int languageId;
+                        fLine = reader.ReadLine();
+                        fLine = fLine.Trim();
+                        int languageId;
 
-                    if (int.TryParse(GetKeyValue(fLine)[1], out languageId))
-                        Locales.Add(new KeyValuePair<int, string>(languageId, languageNameValues[1]));
+                        if (int.TryParse(GetKeyValue(fLine)[1], out languageId))
+                            Locales.Add(new KeyValuePair<int, string>(languageId, languageNameValues[1]));
+                    }
+                    catch
+                    {
+                    }
 
                     reader.Close();
 

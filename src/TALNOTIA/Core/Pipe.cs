@@ -44,9 +44,8 @@ namespace TALNOTIA.Core
             }
 
             /// <summary>
-            /// Runs on a thread-pool thread. A single Read of up to 255 bytes is decoded in full,
-            /// so a shorter message arrives padded with '\0' characters and a longer one is cut at
-            /// byte 255.
+            /// Runs on a thread-pool thread. A single Read of up to 255 bytes is decoded as far as
+            /// it read, so a longer message is cut at byte 255.
             /// </summary>
             private void WaitForConnectionCallBack(IAsyncResult iar)
             {
@@ -57,9 +56,9 @@ namespace TALNOTIA.Core
 
                     byte[] buffer = new byte[255];
 
-                    objPipe.Read(buffer, 0, 255);
+                    int read = objPipe.Read(buffer, 0, 255);
 
-                    string Content = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
+                    string Content = System.Text.Encoding.UTF8.GetString(buffer, 0, read);
 
                     PipeMessage(Content);
                 }

@@ -164,9 +164,9 @@ namespace TALNOTIA.Core
             }
             return result;
         }
+        private static readonly Random rand = new Random();
         public static string GenerateUniqId()
         {
-            var rand = new Random();
             var buffer = new byte[10];
             rand.NextBytes(buffer);
             return BitConverter.ToString(buffer).Replace("-", "").ToLower().Substring(rand.Next(0, 6), 10);

@@ -56,8 +56,9 @@ namespace TALNOTIA.Core
                 wc.DownloadFileCompleted += Wc_DownloadFileCompleted;
                 wc.DownloadFileAsync(uri, Filename);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                DownloadComplete?.Invoke(this, new AsyncCompletedEventArgs(ex, false, null));
             }
         }
 
@@ -81,6 +82,7 @@ namespace TALNOTIA.Core
         void Wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             DownloadComplete?.Invoke(sender, e);
+            ((WebClient)sender).Dispose();
         }
 
         void Wc_DownloadProgressChanged(object sender,DownloadProgressChangedEventArgs e)
@@ -91,6 +93,7 @@ namespace TALNOTIA.Core
         void Wc_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
             DownloadDataComplete?.Invoke(sender, e);
+            ((WebClient)sender).Dispose();
         }
     }
 }
