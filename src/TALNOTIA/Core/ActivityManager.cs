@@ -201,12 +201,11 @@ namespace TALNOTIA.Core
                 try
                 {
                     File.Delete(activityItem.Outputfile);
+                    Remove(activityItem.Id);
                 }
                 catch(Exception)
                 {
                 }
-
-                Remove(activityItem.Id);
             }
         }
 
@@ -266,7 +265,7 @@ namespace TALNOTIA.Core
 
             try
             {
-                if (File.Exists(NewFilePath))
+                if (File.Exists(NewFilePath) && NewFilePath != activityItem.Outputfile)
                 {
                     File.Delete(NewFilePath);
                 }
