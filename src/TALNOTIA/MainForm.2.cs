@@ -88,7 +88,7 @@ namespace TALNOTIA
             }
             if (Program.Engine.AppSettings.IsPro)
             {
-                foreach (string item in richTextBoxURL.Text.Trim().Split(new string[] { "\n" }, StringSplitOptions.None).ToList())
+                foreach (string item in richTextBoxURL.Text.Trim().Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList())
                 {
                     if (item.Contains("list="))
                     {
@@ -175,6 +175,7 @@ namespace TALNOTIA
                             PreventMultipleURLsError_Download1Video(o, ev);
                         };
                         preventMultipleURLsError.ShowDialog(this);
+                        preventMultipleURLsError.Dispose();
                     }
                     else
                     {
@@ -443,7 +444,7 @@ namespace TALNOTIA
             labelEndTime.Text = Program.Engine.Localization.GetKey("dlg.main.tab.convrt.end", labelEndTime.Text);
             checkBoxSameFolder.Text = Program.Engine.Localization.GetKey("dlg.main.tab.convrt.sameasdwnld", checkBoxSameFolder.Text);
             buttonConvert.Text = Program.Engine.Localization.GetKey("dlg.main.btn.convert", buttonConvert.Text);
-            labelFeatureUpgradeConvert.Text = Program.Engine.Localization.GetKey("dlg.main.lbl.feature.premium", tabConvert.Text, true /* always add "* " to this one for all languages !!! */, "* ");
+            labelFeatureUpgradeConvert.Text = Program.Engine.Localization.GetKey("dlg.main.lbl.feature.premium", labelFeatureUpgradeConvert.Text, true /* always add "* " to this one for all languages !!! */, "* ");
             //Activity Tab
             tabActivity.Text = Program.Engine.Localization.GetKey("tab.name.activity", "");
             label2.Text = Program.Engine.Localization.GetKey("tab.activity.upgrade.pro", label2.Text);

@@ -186,8 +186,9 @@ namespace TALNOTIA
                         if (json != "")
                         {
                             reader.Close();
+                            List<ActivityItem> savedItems = JsonConvert.DeserializeObject<List<ActivityItem>>(json);
                             File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader\\savedItems7.ysi"));
-                            foreach (ActivityItem activityItem in JsonConvert.DeserializeObject<List<ActivityItem>>(json))
+                            foreach (ActivityItem activityItem in savedItems)
                             {
                                 if (activityItem.Type == ActivityItem.ActivityItemType.Download || !activityItem.AutoConvert)
                                 {
@@ -262,17 +263,39 @@ namespace TALNOTIA
             }
         }
 
+        /// <summary>
+        /// The ad panes' script object: the ad pages reach OpenLink alone, and for web links only,
+        /// not every public member of the main form.
+        /// </summary>
+        [ComVisible(true)]
+        public class AdScripting
+        {
+            private readonly MainForm form;
+
+            public AdScripting(MainForm form)
+            {
+                this.form = form;
+            }
+
+            public void OpenLink(string link)
+            {
+                Uri uri;
+                if (Uri.TryCreate(link, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+                    form.OpenLink(link);
+            }
+        }
+
         private void VerticalAds_DownloadDataComplete(object sender, EventArgs e)
         {
             try
             {
                 if (((System.Net.DownloadDataCompletedEventArgs)(object)e).Error == null)
                 {
-                    Program.Engine.AppSettings.AdsPlacement2DocumentText = System.Text.Encoding.Default.GetString(((System.Net.DownloadDataCompletedEventArgs)(object)e).Result);
+                    Program.Engine.AppSettings.AdsPlacement2DocumentText = System.Text.Encoding.UTF8.GetString(((System.Net.DownloadDataCompletedEventArgs)(object)e).Result);
                     List<KeyValuePair<string, string>> dictTemplateParams = Utilities.InitializeTemplateParamsList();
                     dictTemplateParams.Add(new KeyValuePair<string, string>(Utilities.FT, "35"));
                     AdBlock.DocumentText = Utilities.AddTemplateParamsValues(Program.Engine.AppSettings.AdsPlacement2DocumentText, dictTemplateParams);
-                    AdBlock.ObjectForScripting = this;
+                    AdBlock.ObjectForScripting = new AdScripting(this);
                 }
                 else
                 {
@@ -281,7 +304,7 @@ namespace TALNOTIA
                     dictTemplateParams.Add(new KeyValuePair<string, string>(Utilities.FT, "35"));
                     AdBlock.DocumentText
                         = Utilities.AddTemplateParamsValues(Program.Engine.AppSettings.AdsPlacement2DocumentText, dictTemplateParams);
-                    AdBlock.ObjectForScripting = this;
+                    AdBlock.ObjectForScripting = new AdScripting(this);
                 }
                 AdBlock.Show();
             }
@@ -295,11 +318,11 @@ namespace TALNOTIA
             {
                 if (((System.Net.DownloadDataCompletedEventArgs)(object)e).Error == null)
                 {
-                    Program.Engine.AppSettings.AdsPlacement1DocumentText = System.Text.Encoding.Default.GetString(((System.Net.DownloadDataCompletedEventArgs)(object)e).Result);
+                    Program.Engine.AppSettings.AdsPlacement1DocumentText = System.Text.Encoding.UTF8.GetString(((System.Net.DownloadDataCompletedEventArgs)(object)e).Result);
                     List<KeyValuePair<string, string>> dictTemplateParams = Utilities.InitializeTemplateParamsList();
                     dictTemplateParams.Add(new KeyValuePair<string, string>(Utilities.FT, "13"));
                     webBrowserHorizontalAd.DocumentText = Utilities.AddTemplateParamsValues(Program.Engine.AppSettings.AdsPlacement1DocumentText, dictTemplateParams);
-                    webBrowserHorizontalAd.ObjectForScripting = this;
+                    webBrowserHorizontalAd.ObjectForScripting = new AdScripting(this);
                 }
                 else
                 {
@@ -308,7 +331,7 @@ namespace TALNOTIA
                     dictTemplateParams.Add(new KeyValuePair<string, string>(Utilities.FT, "13"));
                     webBrowserHorizontalAd.DocumentText
                         = Utilities.AddTemplateParamsValues(Program.Engine.AppSettings.AdsPlacement1DocumentText, dictTemplateParams);
-                    webBrowserHorizontalAd.ObjectForScripting = this;
+                    webBrowserHorizontalAd.ObjectForScripting = new AdScripting(this);
                 }
                 webBrowserHorizontalAd.Show();
             }

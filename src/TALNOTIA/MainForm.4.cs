@@ -104,6 +104,7 @@ namespace TALNOTIA {
                             };
 
                             preventMultipleURLsError.ShowDialog(this);
+                            preventMultipleURLsError.Dispose();
 
                             lastClipboard = ClipboardText;
                             return;
@@ -418,8 +419,10 @@ namespace TALNOTIA {
                         manualCommand = manualConvert.ManualCommand;
                     }
                     else {
+                        manualConvert.Dispose();
                         return;
                     }
+                    manualConvert.Dispose();
                 }
 
                 foreach (var selFile in selectedFilesConvert) {

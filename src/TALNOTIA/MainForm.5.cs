@@ -185,7 +185,8 @@ namespace TALNOTIA
 							ActivityOriginalUrls += Environment.NewLine + Program.Engine.ActivityItems.First(x => x.Id == activityItemId).VideoUrl;
 						}
 					}
-					Clipboard.SetText(ActivityOriginalUrls);
+					if (ActivityOriginalUrls != null)
+						Clipboard.SetText(ActivityOriginalUrls);
 				}
 			}
 			else
@@ -207,6 +208,7 @@ namespace TALNOTIA
 						ShowPaywall(Program.Engine.AppSettings.GetPaywallURL("40"), Program.Engine.AppSettings.ShowPaywallInBrowser, "40");
 					}
 				}
+				FunctionsMissingPopUp.Dispose();
 			}
 		}
 
@@ -223,7 +225,7 @@ namespace TALNOTIA
 				activityDataGridView1.ReadOnly = true;
 			}
 			// Delete on activityDataGridView?
-			else if (keyData == Keys.Delete && tabControl.SelectedTab.Name == "tabActivity")
+			else if (keyData == Keys.Delete && tabControl.SelectedTab.Name == "tabActivity" && !activityDataGridView1.IsCurrentCellInEditMode)
 			{
 				foreach (DataGridViewRow row in activityDataGridView1.SelectedRows)
 				{
@@ -553,6 +555,7 @@ namespace TALNOTIA
 			AboutForm form = new AboutForm();
 			form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			form.ShowDialog();
+			form.Dispose();
 		}
 
 		private void ActivateButton_MouseEnter(object sender, EventArgs e)
@@ -754,11 +757,11 @@ namespace TALNOTIA
 				var row2_Is_Visible = activityDataGridView1.Rows[e.RowIndex2].Visible;
 				if (row1_Is_Visible && row2_Is_Visible)
 				{
-					e.SortResult = String.Compare(activityDataGridView1.Rows[e.RowIndex1].Cells[6].Value.ToString(), activityDataGridView1.Rows[e.RowIndex2].Cells[6].Value.ToString());
+					e.SortResult = int.Parse(activityDataGridView1.Rows[e.RowIndex1].Cells[6].Value.ToString()).CompareTo(int.Parse(activityDataGridView1.Rows[e.RowIndex2].Cells[6].Value.ToString()));
 				}
 				else if (!row1_Is_Visible && !row2_Is_Visible)
 				{
-					e.SortResult = String.Compare(activityDataGridView1.Rows[e.RowIndex1].Cells[6].Value.ToString(), activityDataGridView1.Rows[e.RowIndex2].Cells[6].Value.ToString());
+					e.SortResult = int.Parse(activityDataGridView1.Rows[e.RowIndex1].Cells[6].Value.ToString()).CompareTo(int.Parse(activityDataGridView1.Rows[e.RowIndex2].Cells[6].Value.ToString()));
 				}
 				else if (row1_Is_Visible && !row2_Is_Visible)
 				{

@@ -322,6 +322,9 @@ namespace TALNOTIA
         /// </summary>
         private void MainForm_DragDrop(object sender, DragEventArgs e)
         {
+            // The dropped list is copied while the drop lasts: the data object may be released
+            // once this handler returns.
+            string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             Task.Run(() =>
             {
                 this.BeginInvoke(new Action(() =>
@@ -332,9 +335,6 @@ namespace TALNOTIA
 
                     if (Program.Engine.AppSettings.AllowFeatureUse("dragdrop") == true)
                     {
-                        // e.Data is read inside the posted delegate, after the drop handler has
-                        // returned.
-                        string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
                         // An empty array leaves the previous selection and text boxes untouched.
                         if (files.Count() > 0)
                         {
@@ -384,6 +384,7 @@ namespace TALNOTIA
                             else
                                 ShowPaywall(Program.Engine.AppSettings.GetPaywallURL("39"), Program.Engine.AppSettings.ShowPaywallInBrowser, "39");
                         }
+                        cmb.Dispose();
                     }
                 }));
             });

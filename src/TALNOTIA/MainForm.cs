@@ -277,11 +277,11 @@ namespace TALNOTIA
 	        var combo = sender as ComboBox;
 	        if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
 	        {
-		        e.Graphics.FillRectangle(new SolidBrush(Color.BlueViolet), e.Bounds);
+		        e.Graphics.FillRectangle(Brushes.BlueViolet, e.Bounds);
 	        }
 	        else
 	        {
-		        e.Graphics.FillRectangle(new SolidBrush(SystemColors.Window), e.Bounds);
+		        e.Graphics.FillRectangle(SystemBrushes.Window, e.Bounds);
 	        }
 
 	        if (e.Index < 0)
@@ -289,7 +289,7 @@ namespace TALNOTIA
 		        return;
 	        }
 
-	        e.Graphics.DrawString(combo.Items[e.Index].ToString(), e.Font, new SolidBrush(Color.Black), new Point(e.Bounds.X, e.Bounds.Y));
+	        e.Graphics.DrawString(combo.Items[e.Index].ToString(), e.Font, Brushes.Black, new Point(e.Bounds.X, e.Bounds.Y));
         }
 
         private void PreventMultipleURLsError_Download1Video(object sender, EventArgs e)
@@ -362,7 +362,7 @@ namespace TALNOTIA
 							? 0
 							: Convert.ToInt32(Math.Max(0f, Math.Min(100f, progress)));
 					    row.Cells[3].Value = activityItem.Speed;
-					    if (row.Cells[4].Value.ToString() != SetLanguageActivityStatus(activityItem.Status.ToString()) || row.Cells[4].Value.ToString() == ActivityItem.ActivityItemStatus.Queuing.ToString())
+					    if (row.Selected && (row.Cells[4].Value.ToString() != SetLanguageActivityStatus(activityItem.Status.ToString()) || row.Cells[4].Value.ToString() == ActivityItem.ActivityItemStatus.Queuing.ToString()))
 					    {
 						    updateTableControl(SetLanguageActivityStatus(activityItem.Status.ToString()));
 					    }
@@ -371,7 +371,8 @@ namespace TALNOTIA
 
 					    if (activityItem.Status == ActivityItem.ActivityItemStatus.Upgrade_Plan)
 					    {
-						    row.Cells[4].Style.Font = new System.Drawing.Font("Arial", 8F, FontStyle.Underline);
+						    if (row.Cells[4].Style.ForeColor != Color.Blue)
+							    row.Cells[4].Style.Font = new System.Drawing.Font("Arial", 8F, FontStyle.Underline);
 						    row.Cells[4].Style.ForeColor = Color.Blue;
 					    }
 					    else if (row.Cells[4].Style.ForeColor == Color.Blue)

@@ -126,6 +126,8 @@ namespace TALNOTIA.Tests
             Call("MainForm_DragEnter", form, drop);
             Assert.Equal(DragDropEffects.Copy, drop.Effect);
             Call("MainForm_DragDrop", form, drop);
+            // The drop source takes its data back once the handler returned.
+            drop.Data.SetData(DataFormats.FileDrop, new string[0]);
             // The drop is posted back to the form through Task.Run and BeginInvoke.
             for (int i = 0; i < 200 && C<TextBox>("textBoxVideoFile").Text == ""; i++)
             {
@@ -195,6 +197,19 @@ namespace TALNOTIA.Tests
         }
 
         [Fact]
+        public void DeleteWhileRenamingAnItemKeepsTheItem()
+        {
+            var item = new ActivityItem { Id = 910, VideoName = "a", Status = ActivityItem.ActivityItemStatus.Completed };
+            ((List<ActivityItem>)Program.Engine.ActivityItems).Add(item);
+            Call("ActivityItems_ItemAdded", Program.Engine.ActivityItems, item);
+            C<Button>("ActivityTabButton").PerformClick();
+            Call("ActivityTabContextMenu_Rename", new UI.Controls.ActivityTabContextMenu { ActivityIdList = new List<int> { 910 } }, EventArgs.Empty);
+            Assert.True(Grid.IsCurrentCellInEditMode);
+            Call("ProcessCmdKey", Message.Create(Grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero), Keys.Delete);
+            Assert.Equal(ActivityItem.ActivityItemStatus.Completed, item.Status);
+        }
+
+        [Fact]
         public void SavedItemsOfEitherFileAreQueuedAtTheNextStart()
         {
             string dir = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader")).FullName;
@@ -207,6 +222,13 @@ namespace TALNOTIA.Tests
             Assert.Equal(("http://127.0.0.1:9/old.mp4", ActivityItem.DownloadQualityType.FullHD, true, true, Program.Engine.AppSettings.DownloadPath),
                 (old.VideoUrl, old.DownloadQuality, old.IsPlaylist, old.AutoConvert, old.FilePath));
             Assert.False(File.Exists(Path.Combine(dir, "savedItems.ysi")));
+
+            // A newer file that does not parse (a partial write) is kept for the user.
+            File.WriteAllText(Path.Combine(dir, "savedItems7.ysi"), "[{\"VideoUrl\":\"http://127.0.0.1:9/v.mp4\"");
+            form.Dispose();
+            Program.Engine.ActivityItems = new ActivityManager();
+            form = Open();
+            Assert.Equal("[{\"VideoUrl\":\"http://127.0.0.1:9/v.mp4\"", File.ReadAllText(Path.Combine(dir, "savedItems7.ysi")));
 
             // What the Pro user's exit stops and saves.
             var before = new ActivityManager();

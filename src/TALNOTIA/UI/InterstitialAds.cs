@@ -65,9 +65,9 @@ namespace TALNOTIA.UI
                 // DownloadDataCompletedEventArgs, is caught and ignored.
                 if (args.Error == null)
                 {
-                    // Encoding.Default decodes with the system's ANSI code page; the decoded text
+                    // Encoding.UTF8 decodes the page as the server sends it; the decoded text
                     // is also kept in the shared settings.
-                    Program.Engine.AppSettings.InterstitialAdsDocumentText = Encoding.Default.GetString(args.Result);
+                    Program.Engine.AppSettings.InterstitialAdsDocumentText = Encoding.UTF8.GetString(args.Result);
 
                     List<KeyValuePair<string, string>> kvpList = Utilities.InitializeTemplateParamsList();
                     kvpList.Add(new KeyValuePair<string, string>(Utilities.FT, this.Ft));

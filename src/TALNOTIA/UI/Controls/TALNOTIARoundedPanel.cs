@@ -16,12 +16,15 @@ namespace TALNOTIA.UI.Controls
             Graphics graphics = e.Graphics;
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
-            graphics.FillRoundedRectangle(new SolidBrush(_borderColor), 0, 0, Width - 1, Height - 1, _radius);
+            using (SolidBrush border = new SolidBrush(_borderColor))
+                graphics.FillRoundedRectangle(border, 0, 0, Width - 1, Height - 1, _radius);
 
             SolidBrush brush = new SolidBrush(_backgroundColor);
             graphics.FillRoundedRectangle(brush, 2, 2, Width - 5, Height - 5, _radius);
-            graphics.DrawRoundedRectangle(new Pen(ControlPaint.Light(_backgroundColor, 0)), 2, 2, Width - 5, Height - 5, _radius);
-            graphics.FillRoundedRectangle(new SolidBrush(_backgroundColor), 2, 2 + (Height-5) / 2, Width - 5, (Height-5) / 2, _radius);
+            using (Pen pen = new Pen(ControlPaint.Light(_backgroundColor, 0)))
+                graphics.DrawRoundedRectangle(pen, 2, 2, Width - 5, Height - 5, _radius);
+            graphics.FillRoundedRectangle(brush, 2, 2 + (Height-5) / 2, Width - 5, (Height-5) / 2, _radius);
+            brush.Dispose();
         }
 
         [Category("CUSTOMIZE")]
