@@ -61,6 +61,7 @@ namespace TALNOTIA.Core
                     string Content = System.Text.Encoding.UTF8.GetString(buffer, 0, read);
 
                     PipeMessage(Content);
+                    objPipe.Close();
                 }
                 catch (Exception) { }
             }
