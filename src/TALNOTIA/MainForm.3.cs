@@ -279,8 +279,7 @@ namespace TALNOTIA
 
             public void OpenLink(string link)
             {
-                Uri uri;
-                if (Uri.TryCreate(link, UriKind.Absolute, out uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+                if (Utilities.IsValidUrl(link))
                     form.OpenLink(link);
             }
         }
