@@ -187,10 +187,7 @@ namespace Free_Youtube_Downloader.Classes
                     taskItem.WorkerThread = downloadthread;
                     taskItem.TaskHandler.ClientHandle.ThreadID = downloadthread.ManagedThreadId;
 
-                    lock (criticalLock)
-                    {
-                        pool.Add(taskItem);
-                    }
+                    pool.Add(taskItem);
 
                     taskItem.TaskStatus = ThreadState.Running;
                     downloadthread.Start();
