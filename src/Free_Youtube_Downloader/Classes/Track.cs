@@ -94,10 +94,9 @@ namespace Free_Youtube_Downloader.Classes
         {
             try
             {
-                string clientback = clientGuid.ToString();
                 var payload = new PageviewPayload(page);
                 payload.Hostname = host;
-                var request = Track.factory.CreatePageviewRequest(new Guid(clientback), payload);
+                var request = Track.factory.CreatePageviewRequest(clientGuid, payload);
                 request.Endpoint = request.Endpoint + "&a=8";
                 Task.taskSemaphore.Release();
                 request.SendAsync();
@@ -109,10 +108,9 @@ namespace Free_Youtube_Downloader.Classes
         {
             try
             {
-                string clientback = clientGuid.ToString();
                 var payload = new PageviewPayload(page);
                 payload.Hostname = host;
-                var request = Track.factory.CreatePageviewRequest(new Guid(clientback), payload);
+                var request = Track.factory.CreatePageviewRequest(clientGuid, payload);
                 request.Endpoint = request.Endpoint + "&a=8";
                 Task.taskSemaphore.Release();
                 request.SendAsync();
