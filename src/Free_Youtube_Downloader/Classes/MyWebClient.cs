@@ -9,8 +9,7 @@ namespace Free_Youtube_Downloader.Classes
         {
             try
             {
-                WebRequest request = base.GetWebRequest(uri);
-                return request;
+                return base.GetWebRequest(uri);
             }
             catch { throw; }
         }
