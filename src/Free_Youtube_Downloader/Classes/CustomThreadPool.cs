@@ -261,16 +261,16 @@ namespace Free_Youtube_Downloader.Classes
         /// <param name="callback">The function invoked after the task has finished</param>
         public ClientHandler AddThread(ThreadStart threadStart, Action<ThreadCallbackArgs> callback = null)
         {
-            TaskItem taskJson = new TaskItem();
-            taskJson.TaskHandler = new TaskHandle();
-            taskJson.TaskHandler.ClientHandle = new ClientHandler() { ID = Guid.NewGuid() };
-            taskJson.TaskHandler.Task = new ThreadStart(threadStart);
-            taskJson.TaskHandler.Callback = callback;
+            TaskItem taskItem = new TaskItem();
+            taskItem.TaskHandler = new TaskHandle();
+            taskItem.TaskHandler.ClientHandle = new ClientHandler() { ID = Guid.NewGuid() };
+            taskItem.TaskHandler.Task = new ThreadStart(threadStart);
+            taskItem.TaskHandler.Callback = callback;
 
-            AddThreadToPool(taskJson);
+            AddThreadToPool(taskItem);
 
             ClientHandler ret = new ClientHandler();
-            ret.ID = taskJson.TaskHandler.ClientHandle.ID;
+            ret.ID = taskItem.TaskHandler.ClientHandle.ID;
 
             return ret;
         }
