@@ -405,22 +405,22 @@ namespace TALNOTIA
             foreach (LocalizedComboBox item in DownloadQuality)
             {
                 bool showMark = false;
-                if((item.LocalizedTransationStream == "dlg.main.combo.dwnl.8K" && Program.Engine.AppSettings.HasFeatureLimit("download8k"))
-                    || (item.LocalizedTransationStream == "dlg.main.combo.dwnl.4K" && Program.Engine.AppSettings.HasFeatureLimit("download4k")))
+                if((item.LocalizationKey == "dlg.main.combo.dwnl.8K" && Program.Engine.AppSettings.HasFeatureLimit("download8k"))
+                    || (item.LocalizationKey == "dlg.main.combo.dwnl.4K" && Program.Engine.AppSettings.HasFeatureLimit("download4k")))
                 {
                     showMark = true;
                 }
-                comboBoxDownloadQuality.Items.Add(Program.Engine.Localization.GetKey(item.LocalizedTransationStream, "", showMark, "* "));
+                comboBoxDownloadQuality.Items.Add(Program.Engine.Localization.GetKey(item.LocalizationKey, "", showMark, "* "));
             }
             foreach (LocalizedComboBox item in ConvertType)
             {
-                comboBoxConvert.Items.Add(Program.Engine.Localization.GetKey(item.LocalizedTransationStream, ""));
-                comboBoxConvertVideo.Items.Add(Program.Engine.Localization.GetKey(item.LocalizedTransationStream, ""));
+                comboBoxConvert.Items.Add(Program.Engine.Localization.GetKey(item.LocalizationKey, ""));
+                comboBoxConvertVideo.Items.Add(Program.Engine.Localization.GetKey(item.LocalizationKey, ""));
             }
             foreach (LocalizedComboBox item in ConvertQuality.OrderBy(p => p.Index))
             {
-                comboBoxQuality.Items.Add(Program.Engine.Localization.GetKey(item.LocalizedTransationStream, ""));
-                comboBoxConversionQuality.Items.Add(Program.Engine.Localization.GetKey(item.LocalizedTransationStream, ""));
+                comboBoxQuality.Items.Add(Program.Engine.Localization.GetKey(item.LocalizationKey, ""));
+                comboBoxConversionQuality.Items.Add(Program.Engine.Localization.GetKey(item.LocalizationKey, ""));
             }
             SetDownloadQuality();
             comboBoxConvertVideo.SelectedIndex = Program.Engine.AppSettings.ConversionType;

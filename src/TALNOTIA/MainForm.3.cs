@@ -32,110 +32,110 @@ namespace TALNOTIA
             DownloadQuality.Add(new LocalizedComboBox()
                  {
                      Index = (int)ActivityItem.DownloadQualityType.BestAvailable,
-                     LocalizedTransationStream = "dlg.main.combo.dwnl.best"});            
+                     LocalizationKey = "dlg.main.combo.dwnl.best"});            
             DownloadQuality.Add(new LocalizedComboBox()
             {
                 Index = (int)ActivityItem.DownloadQualityType.UltraHD8,
-                LocalizedTransationStream = "dlg.main.combo.dwnl.8K"
+                LocalizationKey = "dlg.main.combo.dwnl.8K"
             });
             DownloadQuality.Add(new LocalizedComboBox()
             {
                 Index = (int)ActivityItem.DownloadQualityType.UltraHD,
-                LocalizedTransationStream = "dlg.main.combo.dwnl.4K"
+                LocalizationKey = "dlg.main.combo.dwnl.4K"
             });
             DownloadQuality.Add(new LocalizedComboBox()
             {
                 Index = (int)ActivityItem.DownloadQualityType.Medium,
-                LocalizedTransationStream = "dlg.main.combo.dwnl.2K"
+                LocalizationKey = "dlg.main.combo.dwnl.2K"
             });
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.FullHD,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.fullhd"});
+                    LocalizationKey = "dlg.main.combo.dwnl.fullhd"});
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.HD,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.hd"});
+                    LocalizationKey = "dlg.main.combo.dwnl.hd"});
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.Standard,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.standard"});
+                    LocalizationKey = "dlg.main.combo.dwnl.standard"});
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.Mediumflv,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.mediumflv"});
+                    LocalizationKey = "dlg.main.combo.dwnl.mediumflv"});
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.Mediummp4,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.mediummp4"});
+                    LocalizationKey = "dlg.main.combo.dwnl.mediummp4"});
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.Low,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.low"});
+                    LocalizationKey = "dlg.main.combo.dwnl.low"});
             DownloadQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.DownloadQualityType.VeryLow,
-                    LocalizedTransationStream = "dlg.main.combo.dwnl.verylow"});
+                    LocalizationKey = "dlg.main.combo.dwnl.verylow"});
             #endregion ItemSource Download Quality
             #region ItemSouce Convert Type
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.iPad,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.ipad"});
+                    LocalizationKey = "dlg.main.combo.convrt.ipad"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.iPod,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.ipod"});
+                    LocalizationKey = "dlg.main.combo.convrt.ipod"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.iPhone,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.iphone"});
+                    LocalizationKey = "dlg.main.combo.convrt.iphone"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.PSP,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.psp"});
+                    LocalizationKey = "dlg.main.combo.convrt.psp"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.Cell,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.cell"});
+                    LocalizationKey = "dlg.main.combo.convrt.cell"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.WMV,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.wmv"});
+                    LocalizationKey = "dlg.main.combo.convrt.wmv"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.XVID,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.xvid"});
+                    LocalizationKey = "dlg.main.combo.convrt.xvid"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.MPEG,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.mpeg"});
+                    LocalizationKey = "dlg.main.combo.convrt.mpeg"});
             ConvertType.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ConvertType.Manual,
-                    LocalizedTransationStream = "dlg.main.combo.convrt.manual"});
+                    LocalizationKey = "dlg.main.combo.convrt.manual"});
             ConvertQuality.Add(new LocalizedComboBox()
             {
                 Index = (int)ActivityItem.ItemQuality.Same,
-                LocalizedTransationStream = "dlg.main.combo.convrtquality.same"
+                LocalizationKey = "dlg.main.combo.convrtquality.same"
             });
             ConvertQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ItemQuality.Low,
-                    LocalizedTransationStream = "dlg.main.combo.convrtquality.low"});
+                    LocalizationKey = "dlg.main.combo.convrtquality.low"});
 
             ConvertQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ItemQuality.Medium,
-                    LocalizedTransationStream = "dlg.main.combo.convrtquality.med"});
+                    LocalizationKey = "dlg.main.combo.convrtquality.med"});
             ConvertQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ItemQuality.Optimal,
-                    LocalizedTransationStream = "dlg.main.combo.convrtquality.opt"});
+                    LocalizationKey = "dlg.main.combo.convrtquality.opt"});
             ConvertQuality.Add(new LocalizedComboBox()
                 {
                     Index = (int)ActivityItem.ItemQuality.High,
-                    LocalizedTransationStream = "dlg.main.combo.convrtquality.high"});
+                    LocalizationKey = "dlg.main.combo.convrtquality.high"});
             #endregion ItemSouce Convert Type
             #region ComboBoxLanguages
             Program.Engine.Localization.Locales.Sort(TALNOTIA.Core.Utilities.CompareKeyVauePaires);                                    

@@ -593,7 +593,7 @@ namespace TALNOTIA {
                             rows.Add(activityDataGridView1.Rows[hit.RowIndex].Cells[4].Value.ToString());
                         }
 
-                        cell.subItemConvertInMP4.Text = cell.subItemConvertInMP4.Text.Replace("%1", Program.Engine.Localization.GetKey(ConvertType[comboBoxConvertVideo.SelectedIndex].LocalizedTransationStream));
+                        cell.subItemConvertInMP4.Text = cell.subItemConvertInMP4.Text.Replace("%1", Program.Engine.Localization.GetKey(ConvertType[comboBoxConvertVideo.SelectedIndex].LocalizationKey));
                         if (rows.Any(x => x == SetLanguageActivityStatus(ActivityItem.ActivityItemStatus.Downloading.ToString()) ||
                                           x == SetLanguageActivityStatus(ActivityItem.ActivityItemStatus.Converting.ToString()))) {
                             cell.subItemPlay.Enabled = false;

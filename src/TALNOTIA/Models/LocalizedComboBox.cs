@@ -6,6 +6,6 @@ namespace TALNOTIA.Models
     public class LocalizedComboBox
     {
         public int Index { get; set; }
-        public string LocalizedTransationStream { get; set; }
+        public string LocalizationKey { get; set; }
     }
 }
