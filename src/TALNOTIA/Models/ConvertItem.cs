@@ -31,7 +31,7 @@ namespace TALNOTIA.Models
 
         public const long normalVolume = 256;
 
-        private string outputFile;
+        private string tempOutputFile;
         private string arguments;
         OptionSet optionSet;
 
@@ -101,7 +101,7 @@ namespace TALNOTIA.Models
 
             this.cancellationToken = new CancellationTokenSource();
 
-            this.outputFile = Path.Combine(this.FilePath, "~talnotia" + Path.GetFileNameWithoutExtension(Path.GetRandomFileName())) + ".tmp" + ConvertExtension;
+            this.tempOutputFile = Path.Combine(this.FilePath, "~talnotia" + Path.GetFileNameWithoutExtension(Path.GetRandomFileName())) + ".tmp" + ConvertExtension;
             if (this.ConvertT == ConvertType.ManualConversion)
             {
                 this.arguments = GetManualCommandArguments();
@@ -197,19 +197,19 @@ namespace TALNOTIA.Models
                 {
                     try
                     {
-                        if (File.Exists(outputFile))
+                        if (File.Exists(tempOutputFile))
                         {
-                            string tmpFileFullPath = Path.Combine(base.FilePath, Path.GetFileNameWithoutExtension(base.VideoName) + ConvertExtension);
+                            string finalFilePath = Path.Combine(base.FilePath, Path.GetFileNameWithoutExtension(base.VideoName) + ConvertExtension);
 
                             long count = 0;
-                            while (File.Exists(tmpFileFullPath))
+                            while (File.Exists(finalFilePath))
                             {
                                 count++;
-                                tmpFileFullPath = Path.Combine(base.FilePath, Path.GetFileNameWithoutExtension(VideoName) + "_" + count.ToString() + ConvertExtension);
+                                finalFilePath = Path.Combine(base.FilePath, Path.GetFileNameWithoutExtension(VideoName) + "_" + count.ToString() + ConvertExtension);
                             }
 
-                            File.Move(outputFile, tmpFileFullPath);
-                            Outputfile = tmpFileFullPath;
+                            File.Move(tempOutputFile, finalFilePath);
+                            Outputfile = finalFilePath;
                             Extension = ConvertExtension.TrimStart('.');
                             if (this.DeleteOriginalFile)
                                 File.Delete(this.VideoUrl);
@@ -227,8 +227,8 @@ namespace TALNOTIA.Models
                 else
                 {
                     this.Status = ActivityItemStatus.Failed;
-                    if (File.Exists(outputFile))
-                        File.Delete(outputFile);
+                    if (File.Exists(tempOutputFile))
+                        File.Delete(tempOutputFile);
 
                     if (extractorCounted)
                     {
@@ -250,7 +250,7 @@ namespace TALNOTIA.Models
         protected string GetManualCommandArguments()
         {
             string outFile = "%2." + ManualCommand.Substring(ManualCommand.IndexOf("%2") + 3);
-            return ManualCommand.Replace("ffmpeg ", string.Empty).Replace("%1", "\"" + VideoUrl + "\"").Replace(outFile, "-y \"" + outputFile + "\"");
+            return ManualCommand.Replace("ffmpeg ", string.Empty).Replace("%1", "\"" + VideoUrl + "\"").Replace(outFile, "-y \"" + tempOutputFile + "\"");
         }
 
         protected OptionSet GetConvertOptions()
@@ -320,7 +320,7 @@ namespace TALNOTIA.Models
                     options.CutTime = convertParams.CutTime;
                 }
 
-                options.ConvertOutputFile = this.outputFile;
+                options.ConvertOutputFile = this.tempOutputFile;
             }
 
             return options;
