@@ -286,7 +286,7 @@ namespace TALNOTIA.Models
                     }
                     Outputfile = string.IsNullOrEmpty(Outputfile) ? $"{Path.Combine(FilePath, $"~talnotia{Path.GetFileNameWithoutExtension(Path.GetRandomFileName())}")}.tmp" : Outputfile;
                     FileSize = result.Data.Entries[0].Filesize == 0 ? 1024 : result.Data.Entries[0].Filesize; //Atualiza tamanho do arquivo
-                    VideoSize = Math.Round(FileSize / 1048576.0, 2) + " MB";
+                    VideoSize = Math.Round(FileSize / Constants.MBbytes, 2) + " MB";
                 }
                 else
                 {
@@ -312,7 +312,7 @@ namespace TALNOTIA.Models
 
                     Outputfile = string.IsNullOrEmpty(Outputfile) ? $"{Path.Combine(FilePath, $"~talnotia{Path.GetFileNameWithoutExtension(Path.GetRandomFileName())}")}.tmp" : Outputfile;
                     FileSize = result.Data.Filesize == 0 ? 1024 : result.Data.Filesize; //Atualiza tamanho do arquivo
-                    VideoSize = Math.Round(FileSize / 1048576.0, 2) + " MB";
+                    VideoSize = Math.Round(FileSize / Constants.MBbytes, 2) + " MB";
                 }
 
                 if (FileSize == 0)
@@ -424,7 +424,7 @@ namespace TALNOTIA.Models
                                    if (this.FileSize < this.DownloadedSize + size)
                                    {
                                        this.FileSize = (long)Math.Round((double)(this.DownloadedSize + size));
-                                       VideoSize = Math.Round(this.FileSize / 1048576.0, 2) + " MB";
+                                       VideoSize = Math.Round(this.FileSize / Constants.MBbytes, 2) + " MB";
                                    }
                                    Speed = p.Speed;
 

@@ -93,7 +93,7 @@ namespace TALNOTIA.Models
 
 
             long size = fi.Length;
-            this.VideoSize = Math.Round(size / 1048576.0d, 2).ToString() + " MB";
+            this.VideoSize = Math.Round(size / Constants.MBbytes, 2).ToString() + " MB";
 
             // Update Displayed Values
             this.Status = ActivityItemStatus.Converting;
