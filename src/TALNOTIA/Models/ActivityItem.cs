@@ -419,11 +419,11 @@ namespace TALNOTIA.Models
                                    }
 
                                    this.CurrentPartSize = size;
-                                   float ratio = (this.DownloadedSize + ((float)p.Progress * size)) / Math.Max(this.FileSize, this.DownloadedSize + size);
+                                   float ratio = (this.DownloadedSize + (p.Progress * size)) / Math.Max(this.FileSize, this.DownloadedSize + size);
                                    Progress = ratio * 100;
                                    if (this.FileSize < this.DownloadedSize + size)
                                    {
-                                       this.FileSize = (long)Math.Round((double)(this.DownloadedSize + size));
+                                       this.FileSize = this.DownloadedSize + size;
                                        VideoSize = Math.Round(this.FileSize / Constants.MBbytes, 2) + " MB";
                                    }
                                    Speed = p.Speed;

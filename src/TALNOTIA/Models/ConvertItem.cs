@@ -142,8 +142,8 @@ namespace TALNOTIA.Models
                         if (matchConverted.Groups.Count > 3 && matchConverted.Groups[4].Length > 0)
                         {
                             // Speed Found
-                            speed = matchConverted.Groups[4].Value.ToString() + "x";
-                            speedValue = float.Parse(matchConverted.Groups[4].Value.ToString(), CultureInfo.InvariantCulture);
+                            speed = matchConverted.Groups[4].Value + "x";
+                            speedValue = float.Parse(matchConverted.Groups[4].Value, CultureInfo.InvariantCulture);
                         }
                     }
                 }
