@@ -554,7 +554,7 @@ namespace TALNOTIA
             this.labelGetPremium.Name = "labelGetPremium";
             this.labelGetPremium.Text = "Get Premium features";
             this.labelGetPremium.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.labelGetPremium.Click += new System.EventHandler(this.label3_Click);
+            this.labelGetPremium.Click += new System.EventHandler(this.labelGetPremium_Click);
             this.labelGetPremium.MouseEnter += new System.EventHandler(this.labelGetPremium_MouseEnter);
             // 
             // buttonUpgradeNow
@@ -566,7 +566,7 @@ namespace TALNOTIA
             this.buttonUpgradeNow.Name = "buttonUpgradeNow";
             this.buttonUpgradeNow.Text = "Upgrade now";
             this.buttonUpgradeNow.UseVisualStyleBackColor = false;
-            this.buttonUpgradeNow.Click += new System.EventHandler(this.button1_Click);
+            this.buttonUpgradeNow.Click += new System.EventHandler(this.buttonUpgradeNow_Click);
             // 
             // tableLayoutPanel5: basic preferences left, conversion preferences right
             // 

@@ -344,7 +344,7 @@ namespace TALNOTIA {
             }
         }
 
-        private void button1_Click(object sender, EventArgs e) {
+        private void buttonUpgradeNow_Click(object sender, EventArgs e) {
             if (!Program.Engine.AppSettings.IsPro) {
                 ShowPaywall(Program.Engine.AppSettings.GetPaywallURL("28"),
                     Program.Engine.AppSettings.ShowPaywallInBrowser, "28");

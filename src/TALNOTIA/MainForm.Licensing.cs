@@ -192,7 +192,7 @@ namespace TALNOTIA
         /// <summary>
         /// Pro users' clicks do nothing; others get the paywall with code "28".
         /// </summary>
-        private void label3_Click(object sender, EventArgs e)
+        private void labelGetPremium_Click(object sender, EventArgs e)
         {
             if (!Program.Engine.AppSettings.IsPro)
                 ShowPaywall(Program.Engine.AppSettings.GetPaywallURL("28"), Program.Engine.AppSettings.ShowPaywallInBrowser, "28");
