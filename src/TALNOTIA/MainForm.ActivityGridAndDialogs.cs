@@ -570,7 +570,6 @@ namespace TALNOTIA
 
 		private void linkLabelMultiplePro_MouseEnter(object sender, EventArgs e)
 		{
-			var linkLabel = (LinkLabel)sender;
 			panel8.BackColor = TALNOTIA.Core.Constants.TALNOTIAGreenHover;
 		}
 

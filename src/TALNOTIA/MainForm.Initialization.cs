@@ -256,7 +256,7 @@ namespace TALNOTIA
                 {
                     WebClientManager webClient = new WebClientManager();
                     webClient.Url = Program.Engine.AppSettings.AdsPlacementUrl2;
-                    webClient.DownloadDataComplete += VerticalAds_DownloadDataComplete; ;
+                    webClient.DownloadDataComplete += VerticalAds_DownloadDataComplete;
                     webClient.StartDataDownload();
                 }
                 else AdBlock.Navigate(Program.Engine.AppSettings.AdLink);
@@ -288,9 +288,9 @@ namespace TALNOTIA
         {
             try
             {
-                if (((System.Net.DownloadDataCompletedEventArgs)(object)e).Error == null)
+                if (((System.Net.DownloadDataCompletedEventArgs)e).Error == null)
                 {
-                    Program.Engine.AppSettings.AdsPlacement2DocumentText = System.Text.Encoding.UTF8.GetString(((System.Net.DownloadDataCompletedEventArgs)(object)e).Result);
+                    Program.Engine.AppSettings.AdsPlacement2DocumentText = System.Text.Encoding.UTF8.GetString(((System.Net.DownloadDataCompletedEventArgs)e).Result);
                     List<KeyValuePair<string, string>> dictTemplateParams = Utilities.InitializeTemplateParamsList();
                     dictTemplateParams.Add(new KeyValuePair<string, string>(Utilities.FT, "35"));
                     AdBlock.DocumentText = Utilities.AddTemplateParamsValues(Program.Engine.AppSettings.AdsPlacement2DocumentText, dictTemplateParams);
@@ -315,9 +315,9 @@ namespace TALNOTIA
         {
             try
             {
-                if (((System.Net.DownloadDataCompletedEventArgs)(object)e).Error == null)
+                if (((System.Net.DownloadDataCompletedEventArgs)e).Error == null)
                 {
-                    Program.Engine.AppSettings.AdsPlacement1DocumentText = System.Text.Encoding.UTF8.GetString(((System.Net.DownloadDataCompletedEventArgs)(object)e).Result);
+                    Program.Engine.AppSettings.AdsPlacement1DocumentText = System.Text.Encoding.UTF8.GetString(((System.Net.DownloadDataCompletedEventArgs)e).Result);
                     List<KeyValuePair<string, string>> dictTemplateParams = Utilities.InitializeTemplateParamsList();
                     dictTemplateParams.Add(new KeyValuePair<string, string>(Utilities.FT, "13"));
                     webBrowserHorizontalAd.DocumentText = Utilities.AddTemplateParamsValues(Program.Engine.AppSettings.AdsPlacement1DocumentText, dictTemplateParams);
@@ -351,7 +351,7 @@ namespace TALNOTIA
                 { 
                     WebClientManager webClient = new WebClientManager();
                     webClient.Url = Program.Engine.AppSettings.AdsPlacementUrl1;
-                    webClient.DownloadDataComplete += HorizontalAds_DownloadDataComplete; ;
+                    webClient.DownloadDataComplete += HorizontalAds_DownloadDataComplete;
                     webClient.StartDataDownload();
                 }
                 else webBrowserHorizontalAd.Navigate(Program.Engine.AppSettings.AdLink);

@@ -358,7 +358,7 @@ namespace TALNOTIA
 					    row.Cells[0].Value = activityItem.VideoName;
 					    row.Cells[1].Value = activityItem.VideoSize;
 					    var progress = activityItem.Progress;
-					    ((DataGridViewProgressCell) row.Cells[2]).Value = float.IsNaN(progress) || float.IsInfinity(progress)
+					    row.Cells[2].Value = float.IsNaN(progress) || float.IsInfinity(progress)
 							? 0
 							: Convert.ToInt32(Math.Max(0f, Math.Min(100f, progress)));
 					    row.Cells[3].Value = activityItem.Speed;
