@@ -104,7 +104,7 @@ namespace TALNOTIA
 							FilePath = System.IO.Path.GetDirectoryName(item.Outputfile),
 							IsPlaylist = false,
 							ConvertQuality = (ActivityItem.ConvertQualityType)this.comboBoxQuality.SelectedIndex,
-							Volume = 256,
+							Volume = ConvertItem.normalVolume,
 							DeleteOriginalFile = false
 						};
 						Program.Engine.ActivityItems.Add(convertItem);

@@ -434,7 +434,7 @@ namespace TALNOTIA {
                         FilePath = linkLabelConvertLocation.Text,
                         IsPlaylist = false,
                         ConvertQuality = (ActivityItem.ConvertQualityType) comboBoxQuality.SelectedIndex,
-                        Volume = (long) (Math.Round(trackBarVolume.Value*2/(double) trackBarVolume.Maximum*256)),
+                        Volume = (long) (Math.Round(trackBarVolume.Value*2/(double) trackBarVolume.Maximum*ConvertItem.normalVolume)),
                         DeleteOriginalFile = checkBoxDeleteOriginalFileConvert.Checked,
                         ManualCommand = manualCommand
                     };
