@@ -344,7 +344,7 @@ namespace TALNOTIA {
             }
         }
 
-        private void button1_Click(object sender, EventArgs e) {
+        private void buttonUpgradeNow_Click(object sender, EventArgs e) {
             if (!Program.Engine.AppSettings.IsPro) {
                 ShowPaywall(Program.Engine.AppSettings.GetPaywallURL("28"),
                     Program.Engine.AppSettings.ShowPaywallInBrowser, "28");
@@ -434,7 +434,7 @@ namespace TALNOTIA {
                         FilePath = linkLabelConvertLocation.Text,
                         IsPlaylist = false,
                         ConvertQuality = (ActivityItem.ConvertQualityType) comboBoxQuality.SelectedIndex,
-                        Volume = (long) (Math.Round(trackBarVolume.Value*2/(double) trackBarVolume.Maximum*256)),
+                        Volume = (long) (Math.Round(trackBarVolume.Value*2/(double) trackBarVolume.Maximum*ConvertItem.normalVolume)),
                         DeleteOriginalFile = checkBoxDeleteOriginalFileConvert.Checked,
                         ManualCommand = manualCommand
                     };
