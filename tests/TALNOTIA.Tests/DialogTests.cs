@@ -41,19 +41,19 @@ namespace TALNOTIA.Tests
             StoreInstallTime();
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            string b = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            string baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
             free.Stop();
-            var l = new HttpListener();
-            l.Prefixes.Add(b);
-            l.Start();
+            var listener = new HttpListener();
+            listener.Prefixes.Add(baseUrl);
+            listener.Start();
             new Thread(() =>
             {
                 while (true)
                 {
-                    HttpListenerContext c = l.GetContext();
+                    HttpListenerContext c = listener.GetContext();
                     string body = c.Request.HttpMethod != "POST" ? "ONBOARDING" : "<rcall><req>"
-                        + "<act><name>display_ads</name><status>0</status><params><url>" + (ad == "" ? "" : b + ad) + "</url></params></act>"
-                        + "<act><name>get_onboarding</name><status>0</status><params><url>" + b + "onb</url></params></act></req></rcall>";
+                        + "<act><name>display_ads</name><status>0</status><params><url>" + (ad == "" ? "" : baseUrl + ad) + "</url></params></act>"
+                        + "<act><name>get_onboarding</name><status>0</status><params><url>" + baseUrl + "onb</url></params></act></req></rcall>";
                     // The ad, when there is one, comes back before the onboarding page.
                     if (c.Request.HttpMethod != "POST")
                         Thread.Sleep(c.Request.Url.AbsolutePath == "/onb" ? Constants.SplashScreenMillisecondsDuration + 1000 : 500);
@@ -62,14 +62,14 @@ namespace TALNOTIA.Tests
                     c.Response.Close();
                 }
             }) { IsBackground = true }.Start();
-            Environment.SetEnvironmentVariable("TALNOTIA_SERVER_URL", b + "api/rcsvc.php?v=2");
+            Environment.SetEnvironmentVariable("TALNOTIA_SERVER_URL", baseUrl + "api/rcsvc.php?v=2");
 
             var sw = Stopwatch.StartNew();
             new SplashScreen().ShowDialog();
 
             Assert.Equal("ONBOARDING", Program.Engine.AppSettings.OnboardingDocumentText);
             Assert.InRange(sw.ElapsedMilliseconds, Constants.SplashScreenMillisecondsDuration + 1000, Constants.SplashScreenTimeOut - 1);
-            l.Stop();
+            listener.Stop();
         }
 
         [Fact]
