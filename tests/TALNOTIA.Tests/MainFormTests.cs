@@ -262,7 +262,7 @@ namespace TALNOTIA.Tests
             }
             finally
             {
-                ((List<ActivityItem>)Program.Engine.ActivityItems).Remove(running);
+                Program.Engine.ActivityItems.Remove(running);
             }
         }
 
