@@ -40,7 +40,7 @@ HERE = os.path.dirname(os.path.abspath(__file__))
 # The free user's limits: the code's own default (AppSettings.cs, FeaturesLimits getter).
 FREE_LIMITS = [("pornhub", "2"), ("ffmpeg", "2"), ("youtube", "2")]
 INTERSTITIAL_SIZE = ("800", "600")
-CFG = {}  # filled in main(): port, version, media, dwdurl
+CFG = {}  # filled in main(): port, version, media, dwdurl, no_ads_size
 
 
 def base():
