@@ -419,7 +419,7 @@ namespace TALNOTIA
 			bool appVer = Program.Engine.ClientServerCommunication.Checkforupdate(LastAppVer);
 
 			// Check if there is an update or not.
-			if (!appVer && !Program.Engine.ClientServerCommunication.CheckforTALNOTIALupdate(LastYTDLHash))
+			if (!appVer && !Program.Engine.ClientServerCommunication.CheckforYTDLupdate(LastYTDLHash))
 			{
 				string statusMessage = Program.Engine.Localization.GetKey("msg.manual.check.upd", "");
 

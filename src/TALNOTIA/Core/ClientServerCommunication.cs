@@ -390,7 +390,7 @@ namespace TALNOTIA.Core
                 this.SetEngineConfig(apiResponse);
 
                 apiResponse = this.GetApiResponse("get_last_ytdl_hash");
-                this.CheckforTALNOTIALupdate(apiResponse);
+                this.CheckforYTDLupdate(apiResponse);
                 
                 apiResponse = this.GetApiResponse("display_ads");
                 this.SetDisplayAd(apiResponse);
@@ -443,7 +443,7 @@ namespace TALNOTIA.Core
                 this.SetEngineConfig(apiResponse);
 
                 apiResponse = this.GetApiResponse("get_last_ytdl_hash");
-                this.CheckforTALNOTIALupdate(apiResponse);
+                this.CheckforYTDLupdate(apiResponse);
 
                 apiResponse = this.GetApiResponse("get_ads_config");
                 this.SetInterstitialAds(apiResponse);
@@ -489,7 +489,7 @@ namespace TALNOTIA.Core
                 this.SetEngineConfig(apiResponse);
 
                 apiResponse = this.GetApiResponse("get_last_ytdl_hash");
-                this.CheckforTALNOTIALupdate(apiResponse);
+                this.CheckforYTDLupdate(apiResponse);
 
                 apiResponse = this.GetApiResponse("get_ads_config");
                 this.SetInterstitialAds(apiResponse);
@@ -660,7 +660,7 @@ namespace TALNOTIA.Core
             }
         }
 
-        public bool CheckforTALNOTIALupdate(ApiResponseAct apiResponse)
+        public bool CheckforYTDLupdate(ApiResponseAct apiResponse)
         {
             string hash = apiResponse.GetParam("ytdl_hash").ToString();
             

@@ -27,7 +27,7 @@ namespace TALNOTIA.UI
         }
 
         /// <summary>
-        /// The same path that CheckforTALNOTIALupdate hashes.
+        /// The same path that CheckforYTDLupdate hashes.
         /// </summary>
         private static readonly string componentPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "TALNOTIA Video Downloader\\yt-dlp.exe");
 
