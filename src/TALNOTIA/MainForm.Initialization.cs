@@ -138,7 +138,7 @@ namespace TALNOTIA
                     LocalizationKey = "dlg.main.combo.convrtquality.high"});
             #endregion ItemSouce Convert Type
             #region ComboBoxLanguages
-            Program.Engine.Localization.Locales.Sort(TALNOTIA.Core.Utilities.CompareKeyVauePaires);                                    
+            Program.Engine.Localization.Locales.Sort(TALNOTIA.Core.Utilities.CompareKeyValuePairs);                                    
             comboBoxLanguages.DataSource = Program.Engine.Localization.Locales.Select(s => new KeyValuePair<int, string>(s.Key, s.Value)).ToList();
             comboBoxLanguages.ValueMember = "Value";
             comboBoxLanguages.SelectedItem = Program.Engine.Localization.Locales.First(i => i.Key == Program.Engine.AppSettings.Language);

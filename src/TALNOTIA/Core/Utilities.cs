@@ -45,14 +45,14 @@ namespace TALNOTIA.Core
             }
         }
 
-        public static int CompareKeyVauePaires(KeyValuePair<int, string> x, KeyValuePair<int, string> y)
+        public static int CompareKeyValuePairs(KeyValuePair<int, string> x, KeyValuePair<int, string> y)
         {
             return x.Value.CompareTo(y.Value);
         }
 
         public static long GetBytesSize(this string strSize)
         {
-            long numarua = 0;
+            long bytes = 0;
             try
             {
 
@@ -62,42 +62,42 @@ namespace TALNOTIA.Core
                     string source = strSize.Replace("~", "").ToUpper();
                     if (source.Contains("MIB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("MIB", "")) * 1048576.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("MIB", "")) * Constants.MBbytes);
                     }
                     else if (source.Contains("MB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("MB", "")) * 1048576.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("MB", "")) * Constants.MBbytes);
                     }
                     else if (source.Contains("KIB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("KIB", "")) * 1024.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("KIB", "")) * Constants.KBbytes);
                     }
                     else if (source.Contains("KB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("KB", "")) * 1024.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("KB", "")) * Constants.KBbytes);
                     }
                     else if (source.Contains("GIB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("GIB", "")) * 1073741824.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("GIB", "")) * Constants.GBbytes);
                     }
                     else if (source.Contains("GB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("GB", "")) * 1073741824.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("GB", "")) * Constants.GBbytes);
                     }
                     else if (source.Contains("TB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("TB", "")) * 1099511627776.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("TB", "")) * Constants.TBbytes);
                     }
                     else if (source.Contains("TIB"))
                     {
-                        numarua = (long)Math.Round(Double.Parse(source.Replace("TIB", "")) * 1099511627776.0);
+                        bytes = (long)Math.Round(Double.Parse(source.Replace("TIB", "")) * Constants.TBbytes);
                     }
                 }
             }
             catch (Exception)
             {
             }
-            return numarua;
+            return bytes;
         }
 
         public static int GetProgressNumericValue(this string progValue)
@@ -115,15 +115,15 @@ namespace TALNOTIA.Core
 
         public static Int64 GetSpeedNumericValue(this string speedValue)
         {
-            long progress;
+            long speed;
             if (string.IsNullOrEmpty(speedValue))
             {
-                progress = long.MinValue;
+                speed = long.MinValue;
             }
             else
-                progress = GetBytesSize(speedValue.TrimEnd("/s".ToCharArray()));
+                speed = GetBytesSize(speedValue.TrimEnd("/s".ToCharArray()));
 
-            return progress;
+            return speed;
         }
 
         public static string LNGID = "lngid";
