@@ -297,7 +297,7 @@ namespace TALNOTIA.Core
                     IsPlaylist = false,
                     ConvertQuality = activityItem.ConvertQuality,
                     DeleteOriginalFile = activityItem.DeleteOriginalFile,
-                    Volume = 256,
+                    Volume = ConvertItem.normalVolume,
                     AutoConvert = true
                 };
 

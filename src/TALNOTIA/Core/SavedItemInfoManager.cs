@@ -179,15 +179,15 @@ namespace TALNOTIA.Core
             {
                 // Only the exact text "TRUE" gives true; "true" or "1" give false, as in the other
                 // flags.
-                savedItem.DeleteOriginalFile = (strData == "TRUE") ? true : false;
+                savedItem.DeleteOriginalFile = strData == "TRUE";
             }
             else if (DAUT == strTag)
             {
-                savedItem.AutoConvert = (strData == "TRUE") ? true : false;
+                savedItem.AutoConvert = strData == "TRUE";
             }
             else if (DCUT == strTag)
             {
-                savedItem.CutVideo = (strData == "TRUE") ? true : false;
+                savedItem.CutVideo = strData == "TRUE";
             }
             else if (DVOL == strTag)
             {
@@ -212,11 +212,11 @@ namespace TALNOTIA.Core
             }
             else if (DRPL == strTag)
             {
-                savedItem.ReplaceExisting = (strData == "TRUE") ? true : false;
+                savedItem.ReplaceExisting = strData == "TRUE";
             }
             else if (DLST == strTag)
             {
-                savedItem.UsePlaylist = (strData == "TRUE") ? true : false;
+                savedItem.UsePlaylist = strData == "TRUE";
             }
             else if (DFNI == strTag)
             {
