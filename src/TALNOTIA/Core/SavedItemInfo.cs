@@ -38,7 +38,7 @@ namespace TALNOTIA.Core
         {
         }
 
-        public void AddRowLine(string line)
+        public void AddRawLine(string line)
         {
         }
     }

@@ -85,7 +85,7 @@ namespace TALNOTIA.Core
                     savedItem = new SavedItemInfo(true);
                     if (savedItem != null)
                     {
-                        savedItem.AddRowLine(strLine);
+                        savedItem.AddRawLine(strLine);
                         LstItems.Add(savedItem);
                     }
                     else
@@ -98,7 +98,7 @@ namespace TALNOTIA.Core
                     savedItem = new SavedItemInfo(false);
                     if (savedItem != null)
                     {
-                        savedItem.AddRowLine(strLine);
+                        savedItem.AddRawLine(strLine);
                         LstItems.Add(savedItem);
                     }
                     else
@@ -127,7 +127,7 @@ namespace TALNOTIA.Core
         /// </summary>
         private bool ParseRawLine(string strBuf)
         {
-            savedItem.AddRowLine(strBuf);
+            savedItem.AddRawLine(strBuf);
             string strTag = strBuf.Length < DTAG_LENGTH ? string.Empty : strBuf.Substring(0, DTAG_LENGTH);
 
             if (string.IsNullOrEmpty(strTag)) return true;// ok, don't sweat it
