@@ -85,7 +85,7 @@ namespace TALNOTIA.Core
                     savedItem = new SavedItemInfo(true);
                     if (savedItem != null)
                     {
-                        savedItem.AddRowLine(strLine);
+                        savedItem.AddRawLine(strLine);
                         LstItems.Add(savedItem);
                     }
                     else
@@ -98,7 +98,7 @@ namespace TALNOTIA.Core
                     savedItem = new SavedItemInfo(false);
                     if (savedItem != null)
                     {
-                        savedItem.AddRowLine(strLine);
+                        savedItem.AddRawLine(strLine);
                         LstItems.Add(savedItem);
                     }
                     else
@@ -127,7 +127,7 @@ namespace TALNOTIA.Core
         /// </summary>
         private bool ParseRawLine(string strBuf)
         {
-            savedItem.AddRowLine(strBuf);
+            savedItem.AddRawLine(strBuf);
             string strTag = strBuf.Length < DTAG_LENGTH ? string.Empty : strBuf.Substring(0, DTAG_LENGTH);
 
             if (string.IsNullOrEmpty(strTag)) return true;// ok, don't sweat it
@@ -179,15 +179,15 @@ namespace TALNOTIA.Core
             {
                 // Only the exact text "TRUE" gives true; "true" or "1" give false, as in the other
                 // flags.
-                savedItem.DeleteOriginalFile = (strData == "TRUE") ? true : false;
+                savedItem.DeleteOriginalFile = strData == "TRUE";
             }
             else if (DAUT == strTag)
             {
-                savedItem.AutoConvert = (strData == "TRUE") ? true : false;
+                savedItem.AutoConvert = strData == "TRUE";
             }
             else if (DCUT == strTag)
             {
-                savedItem.CutVideo = (strData == "TRUE") ? true : false;
+                savedItem.CutVideo = strData == "TRUE";
             }
             else if (DVOL == strTag)
             {
@@ -212,11 +212,11 @@ namespace TALNOTIA.Core
             }
             else if (DRPL == strTag)
             {
-                savedItem.ReplaceExisting = (strData == "TRUE") ? true : false;
+                savedItem.ReplaceExisting = strData == "TRUE";
             }
             else if (DLST == strTag)
             {
-                savedItem.UsePlaylist = (strData == "TRUE") ? true : false;
+                savedItem.UsePlaylist = strData == "TRUE";
             }
             else if (DFNI == strTag)
             {
