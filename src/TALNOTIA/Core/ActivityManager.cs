@@ -47,7 +47,7 @@ namespace TALNOTIA.Core
 
         }
 
-        public new void Remove(int Id)
+        public void Remove(int Id)
         {
             ActivityItem activityItem = this.FirstOrDefault(item => item.Id == Id);
 
