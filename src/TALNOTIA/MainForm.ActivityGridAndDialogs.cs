@@ -31,6 +31,7 @@ namespace TALNOTIA
 				this.listBoxPlay.Items.Clear();
 
 				Program.Engine.AppSettings.GetFilesItems(this.textBoxChooseDirectoryPlay.Text, this.listBoxPlay);
+				isCombo = false;
 			}
 		}
 

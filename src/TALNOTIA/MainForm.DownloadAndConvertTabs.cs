@@ -693,6 +693,7 @@ namespace TALNOTIA {
 
                 listBoxPlay.Items.Clear();
                 Program.Engine.AppSettings.GetFilesItems(folderBrowserDialog.SelectedPath, listBoxPlay);
+                isCombo = false;
             }
 
         }

@@ -67,7 +67,7 @@ namespace TALNOTIA.Tests
             {
                 t.Tick += (s, e) =>
                 {
-                    T f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+                    T f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible && d.Modal);
                     if (f == null)
                         return;
                     t.Stop();
@@ -269,10 +269,9 @@ namespace TALNOTIA.Tests
         [Fact]
         public void PlayTabListsTheMediaFilesOfATypedOrRecentFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "talnotia-play");
-            Directory.CreateDirectory(dir);
-            foreach (string name in new[] { "a.mp4", "b.mp3", "c.txt" })
-                File.WriteAllText(Path.Combine(dir, name), "");
+            string dir = Folder("talnotia-play", "a.mp4", "b.mp3", "c.txt");
+            string other = Folder("talnotia-play2", "x.mp3");
+            C<TabControl>("tabControl").SelectedTab = C<TabPage>("tabPlay");
             var box = C<TextBox>("textBoxChooseDirectoryPlay");
             var list = C<ListBox>("listBoxPlay");
             box.Text = dir;
@@ -286,6 +285,55 @@ namespace TALNOTIA.Tests
             recent.SelectedIndex = recent.Items.Add(dir);
             Assert.Equal(dir, box.Text);
             Assert.Equal(2, list.Items.Count);
+
+            // A folder chosen with "..." after a recent one: a double-click plays the listed folder's file.
+            ChooseWithDotDotDot(other);
+            Assert.Equal(other, box.Text);
+            Assert.True(Plays(list, "x.mp3", other));
+
+            // The recent folders keep the earlier choice after the newer one.
+            ChooseWithDotDotDot(dir);
+            Assert.Equal(new object[] { "Recent folders", dir, other }, recent.Items.Cast<object>());
+
+            // A folder typed after a recent one: the same.
+            recent.SelectedIndex = 2;
+            box.Text = dir;
+            Call("textBoxChooseDirectoryPlay_KeyDown", box, new KeyEventArgs(Keys.Return));
+            Assert.True(Plays(list, "b.mp3", dir));
+        }
+
+        // A fresh folder of the files named: the media ones are scripts that leave a "played" file in it when run, the others empty.
+        static string Folder(string name, params string[] files)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), name);
+            if (Directory.Exists(dir))
+                Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            foreach (string file in files)
+            {
+                string path = Path.Combine(dir, file);
+                File.WriteAllText(path, file.EndsWith(".txt") ? "" : $"#!/bin/sh\ntouch '{dir}/played'\n");
+                System.Diagnostics.Process.Start("chmod", $"+x '{path}'").WaitForExit();
+            }
+            return dir;
+        }
+
+        // "..." with the folder preset in the dialog, which is then taken with OK.
+        void ChooseWithDotDotDot(string dir)
+        {
+            C<FolderBrowserDialog>("folderBrowserDialog").SelectedPath = dir;
+            Answer<Form>(() => C<Button>("buttonSearchPlay").PerformClick(), d => ((Button)d.AcceptButton).PerformClick());
+        }
+
+        // Double-clicks the file in the list; true once its script has run in dir.
+        bool Plays(ListBox list, string file, string dir)
+        {
+            list.SelectedIndex = list.Items.IndexOf(file);
+            var at = list.GetItemRectangle(list.SelectedIndex).Location;
+            Call("listBoxPlay_MouseDoubleClick", list, new MouseEventArgs(MouseButtons.Left, 2, at.X + 1, at.Y + 1, 0));
+            for (int i = 0; i < 50 && !File.Exists(dir + "/played"); i++)
+                Thread.Sleep(100);
+            return File.Exists(dir + "/played");
         }
 
         [Fact]

@@ -64,7 +64,7 @@ namespace TALNOTIA.Tests
 
         internal static void Clear()
         {
-            foreach (string value in new[] { "UC", "UID", "Source", "DwdUrl", "ftrslim", "ispro" })
+            foreach (string value in new[] { "UC", "UID", "Source", "DwdUrl", "ftrslim", "ispro", "MruDir1", "MruDir2", "MruDir3", "MruDir4" })
                 Settings.DeleteRegistryKey(value);
             Program.Engine.AppSettings = new AppSettings();
         }

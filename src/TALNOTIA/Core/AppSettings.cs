@@ -415,7 +415,7 @@ namespace TALNOTIA.Core
 			tmp.Add(dir);
 
 			foreach (string set in playdir) {
-				if (playdir.Last() != set && set != dir)
+				if ((playdir.Count < 4 || playdir.Last() != set) && set != dir)
 					tmp.Add(set);
 			}
 
